@@ -576,7 +576,7 @@ namespace PuzzXXI
                 case StateGame.pause:
                     //Congela todas las pilas del juego...
                     //para despues reanudar el relog del timepo...
-                    TimeSpan relojNew=gameTime.TotalRealTime;
+                    TimeSpan relojNew=gameTime.TotalGameTime;
                     // Level time runs at 4 × multiplicaTiempo units per real second, measured from
                     // oldTime. With multiplicaTiempo 1 and 30 s since oldTime, the value is 120.
                     // The (int) cast truncates TotalSeconds before the multiply, so the clock only
@@ -586,7 +586,7 @@ namespace PuzzXXI
                     {
                         case StateMenuPause.Marco:
                             menuPause.update(gameTime);
-                            if (MenuPause.state == MenuPause.statePauseMenu.sonido)
+                            if (MenuPause.state == MenuPause.statePauseMenu.configure)
                                 statePause = StateMenuPause.sonido;
                             if (MenuPause.state == MenuPause.statePauseMenu.control)
                                 statePause = StateMenuPause.control;
@@ -692,7 +692,7 @@ namespace PuzzXXI
                 case StateGame.esperaJugadorDos:
                     //Congela todas las pilas del juego...
                     //para despues reanudar el relog del timepo...
-                    TimeSpan relojNewPausaDos = gameTime.TotalRealTime;
+                    TimeSpan relojNewPausaDos = gameTime.TotalGameTime;
                    // This is the same frozen-clock reading as in pause. Whichever way this state
                    // is left, the pause gap has to go into oldTime first so the level clock does
                    // not jump.
@@ -741,7 +741,7 @@ namespace PuzzXXI
                     // oldTime is reset to the current moment on every frame of the title text.
                     // timeLive therefore starts at zero only once Play begins, and the intro never
                     // eats into level time.
-                    oldTime = (int)gameTime.TotalRealTime.TotalSeconds * (4 * multiplicaTiempo);
+                    oldTime = (int)gameTime.TotalGameTime.TotalSeconds * (4 * multiplicaTiempo);
                     levelTexto.update(gameTime);
 
                     if(!levelTexto.active)
@@ -751,7 +751,7 @@ namespace PuzzXXI
                     removePuzz();
                     // The clock is held at the current moment on every frame of scrambling as
                     // well. The scramble slides cost the players no time.
-                    oldTime = (int)gameTime.TotalRealTime.TotalSeconds * (4 * multiplicaTiempo);
+                    oldTime = (int)gameTime.TotalGameTime.TotalSeconds * (4 * multiplicaTiempo);
                     if (player1.slide)
                         player1.slide = player1.SlidePuzz();
                     if (!onePlayer)
@@ -927,7 +927,7 @@ namespace PuzzXXI
                     // are measured on this clock, so with multiplicaTiempo 1 each hindrance lasts
                     // about 25 real seconds. Raising multiplicaTiempo makes the same hindrance
                     // shorter in real time.
-                    timeLive = (int)gameTime.TotalRealTime.TotalSeconds * (4 * multiplicaTiempo) - oldTime;
+                    timeLive = (int)gameTime.TotalGameTime.TotalSeconds * (4 * multiplicaTiempo) - oldTime;
                     
                     //cuadros de tiempo bloqueo...
                     if (!onePlayer)

@@ -846,7 +846,7 @@ namespace PuzzXXI
             x = 540 - (texto.Width / 2) * (scale - 1);
             y = 340 - (texto.Height / 2) * (scale - 1);
 
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             spriteBatch.Draw(texto, new Vector2(x, y), null, new Color(new Vector4(1, 1, 1, alfa)), 0, Vector2.Zero, scale, SpriteEffects.None, 0);
             spriteBatch.End();
         }

@@ -95,7 +95,7 @@ namespace PuzzXXI
         protected float minScale;
         protected float maxScale;
 
-        protected SpriteBlendMode spriteBlendMode;
+        protected BlendState spriteBlendMode;
 
         #endregion
 
@@ -286,7 +286,7 @@ namespace PuzzXXI
         {
             // Opens and closes its own batch, so Draw must not run inside another SpriteBatch
             // Begin/End.
-            game.SpriteBatch.Begin(spriteBlendMode);
+            game.SpriteBatch.Begin(SpriteSortMode.Deferred, spriteBlendMode);
 
             float normalizedLifetime;
             float alpha;

@@ -76,7 +76,7 @@ namespace PuzzXXI
        public void render()
        {
            // cuantos selects one of the three images, so it must stay between 0 and 2.
-           this.puntos[this.cuantos].render((int)this.xIni + 96, (int)yFinal, new Microsoft.Xna.Framework.Graphics.Color(new Vector4(1.0F, 1.0F, 1.0F, this.alfa)));
+           this.puntos[this.cuantos].render((int)this.xIni + 96, (int)yFinal, new Color(new Vector4(1.0F, 1.0F, 1.0F, this.alfa)));
        }
     }
 }

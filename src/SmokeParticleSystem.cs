@@ -40,7 +40,7 @@ namespace PuzzXXI
 
             // additive blending is very good at creating fire effects,
             // but for smoke we'll use alpha blending.
-            spriteBlendMode = SpriteBlendMode.AlphaBlend;
+            spriteBlendMode = BlendState.NonPremultiplied;
 
             // Fixed draw order so the smoke layers consistently against other drawable components.
             DrawOrder = 100;

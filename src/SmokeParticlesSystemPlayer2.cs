@@ -40,7 +40,7 @@ namespace PuzzXXI
 
             // additive blending is very good at creating fire effects,
             // but for smoke we'll use alpha blending.
-            spriteBlendMode = SpriteBlendMode.AlphaBlend;
+            spriteBlendMode = BlendState.NonPremultiplied;
 
             // Same draw order as the player-one smoke so both effects layer identically.
             DrawOrder = 100;

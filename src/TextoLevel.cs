@@ -105,7 +105,7 @@ namespace PuzzXXI
                 y = 340 - (numero[numLevel].Height / 2) * (scale - 1);
             }
 
-                spriteBatch.Begin();
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                     if (levelTexto)
                         spriteBatch.Draw(texto, new Vector2(x, y),null,new Color(new Vector4(1,1,1,alfa)),0,Vector2.Zero,scale, SpriteEffects.None, 0);

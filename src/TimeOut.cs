@@ -54,7 +54,7 @@ namespace PuzzXXI
             // wide texture at scale 2, x = 540 - 100 * 1 = 440. Width / 2 uses integer division.
             x = 540- texto.Width/2 *(scale -1.0f);
             y = 340 - texto.Height / 2 * (scale - 1.0f);
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             
             spriteBatch.Draw(texto, new Vector2(x,y), null, new Color(new Vector4(1, 1, 1, alfa)),0,Vector2.Zero,scale,SpriteEffects.None, 0.0f);
 

@@ -56,7 +56,7 @@ namespace PuzzXXI
             // posy). Example: width 400 at scale 1.2 gives x = posx - 200 * 0.2 = posx - 40.
             x = posx - texto.Width / 2 * (scale - 1f);
             y = posy - texto.Height / 2 * (scale - 1f);
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             spriteBatch.Draw(texto, new Vector2(x + 35f, y), null, new Color(new Vector4(1f, 1f, 1f, 1f)), 0f, Vector2.Zero, scale, SpriteEffects.None, 0f);
             spriteBatch.End();
         }

@@ -2970,11 +2970,11 @@ namespace PuzzXXI
             // 120.
             if (numerPortal > 0 && numerPrizePlayer == 1)
             {
-                flareJugador.render(new Vector2(560, (numerPortal * 120)), SpriteBlendMode.Additive);
+                flareJugador.render(new Vector2(560, (numerPortal * 120)), BlendState.Additive);
             }
             if (numerPortal > 0 && numerPrizePlayer == 2)
             {
-                flareJugador2.render(new Vector2(660, (numerPortal * 120)), SpriteBlendMode.Additive);
+                flareJugador2.render(new Vector2(660, (numerPortal * 120)), BlendState.Additive);
             }
             if (water.active)
             {
