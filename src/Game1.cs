@@ -1972,7 +1972,7 @@ namespace PuzzXXI
         //Ownership FX Distorsión de parado a moviminto...
         private void introParant(GameTime gameTime)
         {
-            graphics.GraphicsDevice.Textures[1] = refraTex;
+            fx.Parameters["DisplacementTexture"].SetValue(refraTex);
             // The refraction texture's offset follows a unit circle at 0.2 radians per second, so
             // the distortion keeps drifting.
             fx.Parameters["DisplacementScroll"].SetValue(MoveInCircle(gameTime, 0.2f));
