@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -34,10 +38,23 @@ namespace PuzzXXI.Tests
         readonly Queue<Func<bool>> steps = new Queue<Func<bool>>();
         readonly Queue<string> names = new Queue<string>();
         double stepStart = -1;
-        double limit;
         public string Failure;
         public GameTime Time;
         public readonly Game1 Game1;
+
+        /// <summary>
+        /// The SDL that MonoGame loads: its own copy where the package ships one for this machine,
+        /// else the system's. Another copy would have an event queue of its own.
+        /// </summary>
+        static Pads()
+        {
+            NativeLibrary.SetDllImportResolver(typeof(Pads).Assembly, (name, assembly, paths) =>
+            {
+                string bundled = Path.Combine(AppContext.BaseDirectory, "runtimes",
+                    "linux-" + RuntimeInformation.ProcessArchitecture.ToString().ToLowerInvariant(), "native", name);
+                return NativeLibrary.Load(File.Exists(bundled) ? bundled : name);
+            });
+        }
 
         Pads(Game1 game)
             : base(game)
@@ -51,6 +68,11 @@ namespace PuzzXXI.Tests
         /// </summary>
         public static void Play(Action<Pads> script)
         {
+            // MonoGame closes OpenAL with a game but keeps it marked as open, and leaves the GL
+            // context of a closed game for the next game's loop to delete after SDL has shut down:
+            // each game here opens OpenAL again and forgets that context.
+            typeof(SoundEffect).GetField("_systemState", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
+            ((List<IntPtr>)typeof(GraphicsDevice).GetField("_disposeContexts", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
             Game1.onePlayer = false;
             Game1.controladorDOsEstado = false;
             presentacion.statePresentacion = presentacion.StatePresentacion.Titulo;
@@ -159,8 +181,7 @@ namespace PuzzXXI.Tests
         /// </summary>
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic
-                | System.Reflection.BindingFlags.Public).GetValue(owner);
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
     }
 }
