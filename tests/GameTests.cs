@@ -12,9 +12,20 @@ namespace PuzzXXI.Tests
     {
         static presentacion.StatePresentacion Screen { get { return presentacion.statePresentacion; } }
 
-        static object Menu(Pads p)
+        /// <summary>
+        /// One of the title's screens: marco (the main menu), opciones, sonido, lenguaje, ayuda...
+        /// </summary>
+        static object Menu(Pads p, string name = "marco")
         {
-            return Pads.Field<object>(Pads.Field<presentacion>(p.Game1, "preseMenu"), "marco");
+            return Pads.Field<object>(Pads.Field<presentacion>(p.Game1, "preseMenu"), name);
+        }
+
+        /// <summary>
+        /// Waits until that screen is shown and takes input.
+        /// </summary>
+        static Pads Shown(Pads p, presentacion.StatePresentacion screen, string menu)
+        {
+            return p.Until(screen.ToString(), () => Screen == screen && Pads.Field<bool>(Menu(p, menu), "seleccion"));
         }
 
         static Titulo Title(Pads p)
@@ -37,6 +48,17 @@ namespace PuzzXXI.Tests
                     && Pads.Field<float>(Title(p), "velocidad") < 1 && Pads.Field<float>(Title(p), "y") >= 0)
                 .Press(Pads.Start)
                 .Until("main menu", () => Screen == presentacion.StatePresentacion.Marco && Pads.Field<bool>(Menu(p), "seleccion"));
+        }
+
+        /// <summary>
+        /// From the main menu, a one-player game up to its first move.
+        /// </summary>
+        static Pads ToOnePlayerGame(Pads p)
+        {
+            return Open(ToMainMenu(p), 0)
+                .Until("level banner", () => State(p) == "TextoLevel")
+                .Until("scramble", () => State(p) == "Remove")
+                .Until("play", () => State(p) == "Play", 30);
         }
 
         /// <summary>
@@ -80,6 +102,69 @@ namespace PuzzXXI.Tests
                     Assert.False(Game1.player2.ActiveEfecto);
                     Assert.Same(Pads.Field<Texture2D>(p.Game1, "refraTex"), Pads.Field<Effect>(p.Game1, "fx").Parameters["DisplacementTexture"].GetValueTexture2D());
                 }));
+        }
+
+        [Fact]
+        public void MainMenuMovesWrapsOpensAndGoesBack()
+        {
+            Pads.Play(p => Shown(ToMainMenu(p)
+                .Press(Pads.Up)
+                .Do(() => Assert.Equal(6, Pads.Field<int>(Menu(p), "opcion")))
+                .Press(Pads.Down)
+                .Do(() => Assert.Equal(0, Pads.Field<int>(Menu(p), "opcion")))
+                .Press(Pads.Down).Press(Pads.Down).Press(Pads.A), presentacion.StatePresentacion.opciones, "opciones")
+                .Press(Pads.B)
+                .Until("main menu again", () => Screen == presentacion.StatePresentacion.Marco && Pads.Field<bool>(Menu(p), "seleccion"))
+                .Press(Pads.B)
+                .Until("title", () => Screen == presentacion.StatePresentacion.Titulo));
+        }
+
+        [Fact]
+        public void HelpTurnsPagesAndCreditsGoBack()
+        {
+            Pads.Play(p => Open(ToMainMenu(p), 3)
+                .Until("help", () => Screen == presentacion.StatePresentacion.ayuda)
+                .Press(Pads.A).Press(Pads.A).Press(Pads.A)
+                .Do(() => Assert.Equal(2, Pads.Field<int>(Menu(p, "ayuda"), "numScreen")))
+                .Press(Pads.X)
+                .Do(() => Assert.Equal(1, Pads.Field<int>(Menu(p, "ayuda"), "numScreen")))
+                .Press(Pads.B)
+                .Until("main menu", () => Screen == presentacion.StatePresentacion.Marco && Pads.Field<bool>(Menu(p), "seleccion"))
+                .Press(Pads.Down).Press(Pads.Down).Press(Pads.Down).Press(Pads.Down).Press(Pads.A)
+                .Until("credits", () => Screen == presentacion.StatePresentacion.credits)
+                .Wait(1)
+                .Press(Pads.B)
+                .Until("main menu after credits", () => Screen == presentacion.StatePresentacion.Marco));
+        }
+
+        [Fact]
+        public void BuyAsksToSignInAndTheMenuComesBack()
+        {
+            System.IO.TextWriter console = System.Console.Out;
+            System.IO.StringWriter output = new System.IO.StringWriter();
+            System.Console.SetOut(output);
+            try
+            {
+                Pads.Play(p => Open(ToMainMenu(p), 5)
+                    .Until("sign-in message", () => output.ToString().Contains("You must sign in"))
+                    .Until("main menu", () => Screen == presentacion.StatePresentacion.Marco && Marco.state == Marco.stateMarcoMenu.menu));
+            }
+            finally
+            {
+                System.Console.SetOut(console);
+            }
+        }
+
+        [Fact]
+        public void ExitAsksAndYesEndsTheGame()
+        {
+            Pads.Play(p => Open(ToMainMenu(p), 6)
+                .Until("quit question", () => Screen == presentacion.StatePresentacion.preguntar && Pads.Field<bool>(Menu(p, "preguntaExit"), "seleccion"))
+                .Press(Pads.Down).Press(Pads.A)
+                .Until("main menu", () => Screen == presentacion.StatePresentacion.Marco && Pads.Field<bool>(Menu(p), "seleccion"))
+                .Press(Pads.Up).Press(Pads.A)
+                .Until("quit question again", () => Screen == presentacion.StatePresentacion.preguntar && Pads.Field<bool>(Menu(p, "preguntaExit"), "seleccion"))
+                .PressToEnd(Pads.A));
         }
     }
 }

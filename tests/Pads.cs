@@ -39,6 +39,7 @@ namespace PuzzXXI.Tests
         readonly Queue<string> names = new Queue<string>();
         double stepStart = -1;
         public string Failure;
+        bool endsItself;
         public GameTime Time;
         public readonly Game1 Game1;
 
@@ -85,7 +86,7 @@ namespace PuzzXXI.Tests
                 script(pads);
                 game.Run();
                 Assert.True(pads.Failure == null, pads.Failure);
-                Assert.True(pads.steps.Count == 0, "the game ended before step " + (pads.names.Count > 0 ? pads.names.Peek() : ""));
+ Assert.True(pads.steps.Count == (pads.endsItself ? 1 : 0), "the game ended before step " + (pads.names.Count > 0 ? pads.names.Peek() : ""));
             }
         }
 
@@ -104,6 +105,15 @@ namespace PuzzXXI.Tests
                 return false;
             });
             return this;
+        }
+
+        /// <summary>
+        /// Presses the key and holds it: the game is to end by itself then.
+        /// </summary>
+        public Pads PressToEnd(Keys key)
+        {
+            endsItself = true;
+            return Do(() => Push(0x300, key)).Until("the game ends by itself", () => false, 10);
         }
 
         public Pads Wait(double seconds)
@@ -174,6 +184,11 @@ namespace PuzzXXI.Tests
             }
             if (steps.Count == 0)
                 Game.Exit();
+        }
+
+        public static void SetField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(owner, value);
         }
 
         /// <summary>
