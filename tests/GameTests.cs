@@ -8,7 +8,7 @@ namespace PuzzXXI.Tests
     /// <summary>
     /// Each job of the game, played from the start with the pads' keys.
     /// </summary>
-    public class GameTests
+    public static class GameTests
     {
         static presentacion.StatePresentacion Screen { get { return presentacion.statePresentacion; } }
 
@@ -23,7 +23,7 @@ namespace PuzzXXI.Tests
         /// <summary>
         /// Waits until that screen is shown and takes input.
         /// </summary>
-        static Pads Shown(Pads p, presentacion.StatePresentacion screen, string menu)
+        internal static Pads Shown(this Pads p, presentacion.StatePresentacion screen, string menu)
         {
             return p.Until(screen.ToString(), () => Screen == screen && Pads.Field<bool>(Menu(p, menu), "seleccion"));
         }
@@ -72,7 +72,7 @@ namespace PuzzXXI.Tests
         }
 
         [Fact]
-        public void StartReachesTheTitleWithItsMusic()
+        public static void StartReachesTheTitleWithItsMusic()
         {
             Pads.Play(p => p
                 .Until("title", () => State(p) == "presentacion" && Screen == presentacion.StatePresentacion.Titulo)
@@ -81,14 +81,14 @@ namespace PuzzXXI.Tests
         }
 
         [Fact]
-        public void PadOneStartPassesTheTitle()
+        public static void PadOneStartPassesTheTitle()
         {
             Pads.Play(p => ToMainMenu(p)
                 .Do(() => Assert.Equal(PlayerIndex.One, Game1.mandoJugadorUno)));
         }
 
         [Fact]
-        public void DistortedBoardIsDrawnThroughTheEffect()
+        public static void DistortedBoardIsDrawnThroughTheEffect()
         {
             Pads.Play(p => Open(ToMainMenu(p), 1)
                 .Until("waiting for pad two", () => State(p) == "esperaJugadorDos")
@@ -105,14 +105,15 @@ namespace PuzzXXI.Tests
         }
 
         [Fact]
-        public void MainMenuMovesWrapsOpensAndGoesBack()
+        public static void MainMenuMovesWrapsOpensAndGoesBack()
         {
-            Pads.Play(p => Shown(ToMainMenu(p)
+            Pads.Play(p => ToMainMenu(p)
                 .Press(Pads.Up)
                 .Do(() => Assert.Equal(6, Pads.Field<int>(Menu(p), "opcion")))
                 .Press(Pads.Down)
                 .Do(() => Assert.Equal(0, Pads.Field<int>(Menu(p), "opcion")))
-                .Press(Pads.Down).Press(Pads.Down).Press(Pads.A), presentacion.StatePresentacion.opciones, "opciones")
+                .Press(Pads.Down).Press(Pads.Down).Press(Pads.A)
+                .Shown(presentacion.StatePresentacion.opciones, "opciones")
                 .Press(Pads.B)
                 .Until("main menu again", () => Screen == presentacion.StatePresentacion.Marco && Pads.Field<bool>(Menu(p), "seleccion"))
                 .Press(Pads.B)
@@ -120,7 +121,7 @@ namespace PuzzXXI.Tests
         }
 
         [Fact]
-        public void HelpTurnsPagesAndCreditsGoBack()
+        public static void HelpTurnsPagesAndCreditsGoBack()
         {
             Pads.Play(p => Open(ToMainMenu(p), 3)
                 .Until("help", () => Screen == presentacion.StatePresentacion.ayuda)
@@ -138,7 +139,7 @@ namespace PuzzXXI.Tests
         }
 
         [Fact]
-        public void BuyAsksToSignInAndTheMenuComesBack()
+        public static void BuyAsksToSignInAndTheMenuComesBack()
         {
             System.IO.TextWriter console = System.Console.Out;
             System.IO.StringWriter output = new System.IO.StringWriter();
@@ -156,7 +157,7 @@ namespace PuzzXXI.Tests
         }
 
         [Fact]
-        public void ExitAsksAndYesEndsTheGame()
+        public static void ExitAsksAndYesEndsTheGame()
         {
             Pads.Play(p => Open(ToMainMenu(p), 6)
                 .Until("quit question", () => Screen == presentacion.StatePresentacion.preguntar && Pads.Field<bool>(Menu(p, "preguntaExit"), "seleccion"))
@@ -165,6 +166,114 @@ namespace PuzzXXI.Tests
                 .Press(Pads.Up).Press(Pads.A)
                 .Until("quit question again", () => Screen == presentacion.StatePresentacion.preguntar && Pads.Field<bool>(Menu(p, "preguntaExit"), "seleccion"))
                 .PressToEnd(Pads.A));
+        }
+
+        [Fact]
+        public static void OptionsSetSoundShowControlsAndChooseTheLanguage()
+        {
+            float music = 0;
+            Pads.Play(p => Open(ToMainMenu(p), 2)
+                .Shown(presentacion.StatePresentacion.opciones, "opciones")
+                .Press(Pads.A)
+                .Shown(presentacion.StatePresentacion.sonido, "sonido")
+                .Do(() => music = Pads.Field<presentacion>(p.Game1, "preseMenu").GetMusic)
+                .Press(Pads.Left)
+                .Do(() => Assert.True(Pads.Field<presentacion>(p.Game1, "preseMenu").GetMusic < music))
+                .Press(Pads.B)
+                .Shown(presentacion.StatePresentacion.opciones, "opciones")
+                .Press(Pads.Down).Press(Pads.A)
+                .Shown(presentacion.StatePresentacion.control, "control")
+                .Press(Pads.B)
+                .Shown(presentacion.StatePresentacion.opciones, "opciones")
+                .Press(Pads.Down).Press(Pads.Down).Press(Pads.A)
+                .Shown(presentacion.StatePresentacion.lenguaje, "lenguaje")
+                .Do(() => Assert.False(Game1.Español))
+                .Press(Pads.A)
+                .Shown(presentacion.StatePresentacion.opciones, "opciones")
+                .Do(() =>
+                {
+                    Assert.True(Game1.Español);
+                    Assert.Equal("graficos/Tmenuprincipales", Pads.Field<Texture2D>(Menu(p), "textoMenuPrincipalTex").Name);
+                    Assert.Equal("graficos/Tpressstares", Pads.Field<Texture2D>(Title(p), "startTex").Name);
+                })
+                .Press(Pads.B)
+                .Until("main menu", () => Screen == presentacion.StatePresentacion.Marco));
+        }
+
+        [Theory]
+        [InlineData("es-ES", "graficos/Tpressstares")]
+        [InlineData("en-GB", "graficos/Tpressstar")]
+        public static void StartUpLanguageFollowsTheSystemCulture(string culture, string pressStart)
+        {
+            System.Globalization.CultureInfo before = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo(culture);
+            try
+            {
+                Pads.Play(p => p
+                    .Until("title", () => State(p) == "presentacion")
+                    .Do(() => Assert.Equal(pressStart, Pads.Field<Texture2D>(Title(p), "startTex").Name)));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = before;
+            }
+        }
+
+        [Fact]
+        public static void PauseSetsSoundShowsControlsAsksToQuitAndResumes()
+        {
+            int timeLive = 0;
+            Pads.Play(p => ToOnePlayerGame(p)
+                .Wait(2)
+                .Press(Pads.Start)
+                .Until("pause", () => State(p) == "pause" && Pads.Field<bool>(Pads.Field<object>(p.Game1, "menuPause"), "seleccion"))
+                .Do(() => timeLive = Pads.Field<int>(p.Game1, "timeLive"))
+                .Press(Pads.A)
+                .Until("sound", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "sonido"
+                    && Pads.Field<bool>(Pads.Field<object>(p.Game1, "sonido"), "seleccion"))
+                .Press(Pads.Left).Press(Pads.Down).Press(Pads.Left)
+                .Do(() =>
+                {
+                    Assert.Equal(Pads.Field<float>(p.Game1, "musicValue"), Volume(p, "music"));
+                    Assert.Equal(Pads.Field<float>(p.Game1, "fxSoundValue"), Volume(p, "fxSound"));
+                    Assert.True(Volume(p, "music") < 1 && Volume(p, "fxSound") < 1);
+                })
+                .Press(Pads.B)
+                .Until("pause menu", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "Marco"
+                    && Pads.Field<bool>(Pads.Field<object>(p.Game1, "menuPause"), "seleccion"))
+                .Press(Pads.Down).Press(Pads.A)
+                .Until("controls", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "control")
+                .Wait(1)
+                .Press(Pads.B)
+                .Until("pause menu again", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "Marco"
+                    && Pads.Field<bool>(Pads.Field<object>(p.Game1, "menuPause"), "seleccion"))
+                .Press(Pads.Down).Press(Pads.Down).Press(Pads.A)
+                .Until("quit question", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "pregunta"
+                    && Pads.Field<bool>(Pads.Field<object>(p.Game1, "menuPreguntaFinish"), "seleccion"))
+                .Press(Pads.B)
+                .Until("pause menu after no", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "Marco"
+                    && Pads.Field<bool>(Pads.Field<object>(p.Game1, "menuPause"), "seleccion"))
+                .Wait(2)
+                .Press(Pads.B)
+                .Until("play again", () => State(p) == "Play")
+                .Wait(0.5)
+                .Do(() => Assert.InRange(Pads.Field<int>(p.Game1, "timeLive") - timeLive, 0, 8))
+                .Press(Pads.Start)
+                .Until("pause to quit", () => State(p) == "pause" && Pads.Field<bool>(Pads.Field<object>(p.Game1, "menuPause"), "seleccion"))
+                .Press(Pads.Down).Press(Pads.Down).Press(Pads.A)
+                .Until("quit question to yes", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "pregunta"
+                    && Pads.Field<bool>(Pads.Field<object>(p.Game1, "menuPreguntaFinish"), "seleccion"))
+                .Press(Pads.A)
+                .Until("title", () => State(p) == "presentacion" && Screen == presentacion.StatePresentacion.Titulo));
+        }
+
+        /// <summary>
+        /// The volume of one of Game1's XACT categories.
+        /// </summary>
+        static float Volume(Pads p, string category)
+        {
+            return ((float[])typeof(AudioCategory).GetField("_volume", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .GetValue(Pads.Field<AudioCategory>(p.Game1, category)))[0];
         }
     }
 }
