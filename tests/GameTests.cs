@@ -275,5 +275,112 @@ namespace PuzzXXI.Tests
             return ((float[])typeof(AudioCategory).GetField("_volume", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .GetValue(Pads.Field<AudioCategory>(p.Game1, category)))[0];
         }
+
+        static T One<T>(Pads p, string name)
+        {
+            return Pads.Field<T>(Pads.Field<object>(p.Game1, "consolaOne"), name);
+        }
+
+        static T Two<T>(Pads p, string name)
+        {
+            return Pads.Field<T>(Pads.Field<object>(p.Game1, "consolaTwo"), name);
+        }
+
+        /// <summary>
+        /// The ball in a console's slot, -1 for none.
+        /// </summary>
+        static int Slot(Pads p, string console, string list, int slot)
+        {
+            object ball = Pads.Field<System.Array>(Pads.Field<object>(p.Game1, console), list).GetValue(slot);
+            return Pads.Field<int>(ball, "numer");
+        }
+
+        static void SetSlot(Pads p, string console, string list, int slot, int numer)
+        {
+            System.Array slots = Pads.Field<System.Array>(Pads.Field<object>(p.Game1, console), list);
+            object ball = slots.GetValue(slot);
+            Pads.SetField(ball, "numer", numer);
+            slots.SetValue(ball, slot);
+        }
+
+        /// <summary>
+        /// Puts the player's board one slide from solved: every tile in order but the last, with
+        /// the blank at its left, so that the D-pad's left solves it.
+        /// </summary>
+        static void OneSlideFromSolved(Player player)
+        {
+            int n = player.puzz.GetLength(0);
+            for (int y = 0; y < n; y++)
+                for (int x = 0; x < n; x++)
+                    player.puzz[x, y].num = y * n + x + 1;
+            player.puzz[n - 2, n - 1].num = n * n;
+            player.puzz[n - 1, n - 1].num = n * n - 1;
+            player.puzzBlack.x = n - 2;
+            player.puzzBlack.y = n - 1;
+        }
+
+        /// <summary>
+        /// Moves the level clock back, as if the seconds had run.
+        /// </summary>
+        static void RunClock(Pads p, int units)
+        {
+            Pads.SetField(p.Game1, "oldTime", Pads.Field<int>(p.Game1, "oldTime") - units);
+        }
+
+        [Fact]
+        public static void OnePlayerSolvedBoardChargesDrainsAndGoesToTheNextSize()
+        {
+            Pads.Play(p => ToOnePlayerGame(p)
+                .Do(() =>
+                {
+                    Pads.SetField(p.Game1, "sublevel", 2);
+                    OneSlideFromSolved(Game1.player1);
+                })
+                .Press(Pads.Left)
+                .Until("battery charged", () => One<int>(p, "nivelPila") > 0)
+                .Until("time drained into the score", () => One<int>(p, "score1") > 0)
+                .Until("complete", () => Pads.Field<Complete>(p.Game1, "complete").active, 20)
+                .Until("next level", () => State(p) == "TextoLevel")
+                .Do(() => Assert.Equal(4, Game1.player1.puzz.GetLength(0))));
+        }
+
+        [Fact]
+        public static void OnePlayerTimeOutEndsTheGame()
+        {
+            Pads.Play(p => ToOnePlayerGame(p)
+                .Do(() => RunClock(p, 600))
+                .Until("time out", () => State(p) == "GameOver")
+                .Until("game over", () => Pads.Field<TimeOut>(p.Game1, "timeOut").fullComplete)
+                .Press(Pads.A)
+                .Until("title", () => State(p) == "presentacion" && Screen == presentacion.StatePresentacion.Titulo));
+        }
+
+        [Fact]
+        public static void OnePlayerConsoleOpensAPortalAndUsesTheSlotBalls()
+        {
+            Pads.Play(p => ToOnePlayerGame(p)
+                .Until("a full battery opens a portal", () =>
+                {
+                    Pads.SetField(Pads.Field<object>(p.Game1, "consolaOne"), "pilaStop", true);
+                    return One<int>(p, "numerPortal") != 0;
+                }, 30)
+                .Until("the ball in the portal scores or flies into a slot", () => One<int>(p, "score1") > 0 || Slot(p, "consolaOne", "bolaPrizeList", 0) == 5
+                    || Slot(p, "consolaOne", "bolaPrizeList", 1) == 5, 30)
+                .Do(() =>
+                {
+                    // The balls the level starts with, in case the portal's ball took a slot.
+                    SetSlot(p, "consolaOne", "bolaPrizeList", 0, 15);
+                    SetSlot(p, "consolaOne", "bolaPrizeList", 1, 11);
+                })
+                .Do(() => Game1.player1.Bloqueo = true)
+                .Press(Pads.RB).Press(Pads.A)
+                .Do(() => Assert.True(One<int>(p, "tiempoExtra") < 0))
+                .Press(Pads.RB).Press(Pads.A)
+                .Do(() => Assert.True(One<bool>(p, "timeStop")))
+                .Press(Pads.RB).Press(Pads.A)
+                .Until("the wildcard clears the block", () => !Game1.player1.Bloqueo)
+                .Press(Pads.RB).Press(Pads.A)
+                .Until("the exit ball ends the level", () => Pads.Field<Complete>(p.Game1, "complete").active, 20));
+        }
     }
 }

@@ -33,7 +33,7 @@ namespace PuzzXXI.Tests
 
         public const Keys Up = Keys.Up, Down = Keys.Down, Left = Keys.Left, Right = Keys.Right, A = Keys.Z, B = Keys.X,
             X = Keys.C, LB = Keys.Q, RB = Keys.W, Start = Keys.Enter;
-        public const Keys Start2 = Keys.Space;
+        public const Keys Left2 = Keys.J, A2 = Keys.D1, RB2 = Keys.D5, Start2 = Keys.Space;
 
         readonly Queue<Func<bool>> steps = new Queue<Func<bool>>();
         readonly Queue<string> names = new Queue<string>();
