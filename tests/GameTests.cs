@@ -382,5 +382,74 @@ namespace PuzzXXI.Tests
                 .Press(Pads.RB).Press(Pads.A)
                 .Until("the exit ball ends the level", () => Pads.Field<Complete>(p.Game1, "complete").active, 20));
         }
+
+        /// <summary>
+        /// From the main menu, a two-player game that pad Two joins, up to its first move.
+        /// </summary>
+        static Pads ToTwoPlayerGame(Pads p)
+        {
+            return Open(ToMainMenu(p), 1)
+                .Until("waiting for pad two", () => State(p) == "esperaJugadorDos")
+                .Press(Pads.Start2)
+                .Until("play", () => State(p) == "Play", 30);
+        }
+
+        [Fact]
+        public static void TwoPlayersScrambleAlikeAndHinderTheRival()
+        {
+            Pads.Play(p => ToTwoPlayerGame(p)
+                .Do(() =>
+                {
+                    Assert.Equal(PlayerIndex.Two, Game1.mandoJugadorDos);
+                    for (int y = 0; y < 3; y++)
+                        for (int x = 0; x < 3; x++)
+                            Assert.Equal(Game1.player1.puzz[x, y].num, Game1.player2.puzz[x, y].num);
+                    SetSlot(p, "consolaTwo", "bolaPrizeList", 0, 8);
+                    SetSlot(p, "consolaTwo", "bolaPrizeList", 1, 7);
+                    SetSlot(p, "consolaTwo", "bolaPrizeList", 2, 9);
+                    SetSlot(p, "consolaTwo", "bolaPrizeList2", 0, 4);
+                    SetSlot(p, "consolaTwo", "bolaPrizeList2", 1, 12);
+                    SetSlot(p, "consolaTwo", "bolaPrizeList2", 2, 6);
+                })
+                .Press(Pads.A)
+                .Until("distortion on the rival", () => Game1.player2.ActiveEfecto && !Game1.player1.ActiveEfecto)
+                .Press(Pads.RB).Press(Pads.A)
+                .Until("block on the rival", () => Game1.player2.Bloqueo && !Game1.player1.Bloqueo)
+                .Press(Pads.RB).Press(Pads.A)
+                .Until("smoke over the rival", () => Pads.Field<bool>(p.Game1, "activeSmoke2") && !Pads.Field<bool>(p.Game1, "activeSmoke"))
+                .Press(Pads.A2)
+                .Until("the rival's controls inverted", () => Game1.player1.SetEjes && !Game1.player2.SetEjes)
+                .Press(Pads.RB2).Press(Pads.A2)
+                .Until("the rival's numbers hidden", () => !Game1.player1.ActiveNumeros && Game1.player2.ActiveNumeros)
+                .Press(Pads.RB2).Press(Pads.A2)
+                .Until("the bomb empties the rival's slots", () => Slot(p, "consolaTwo", "bolaPrizeList", 3) == -1
+                    && Slot(p, "consolaTwo", "bolaPrizeList2", 3) == 3));
+        }
+
+        [Fact]
+        public static void TwoPlayersSolveBothBoardsThenTimeOutShowsTheWinner()
+        {
+            Pads.Play(p => ToTwoPlayerGame(p)
+                .Do(() =>
+                {
+                    OneSlideFromSolved(Game1.player1);
+                    OneSlideFromSolved(Game1.player2);
+                })
+                .Press(Pads.Left).Press(Pads.Left2)
+                .Until("complete", () => Pads.Field<Complete>(p.Game1, "complete").active, 30)
+                .Until("next level", () => State(p) == "TextoLevel" && Pads.Field<int>(p.Game1, "sublevel") == 1)
+                .Until("play again", () => State(p) == "Play", 30)
+                .Do(() => RunClock(p, 600))
+                .Until("time out", () => State(p) == "GameOver")
+                .Do(() =>
+                {
+                    int score1 = Two<int>(p, "score1"), score2 = Two<int>(p, "score2");
+                    Assert.Equal(score1 == score2 ? 0 : score1 > score2 ? 1 : 2, Two<int>(p, "ganador"));
+                })
+                .Until("winner and game over", () => Pads.Field<TimeOut>(p.Game1, "timeOut").fullComplete
+                    && Pads.Field<WinnerIs>(p.Game1, "winner").fullComplete, 20)
+                .Press(Pads.A)
+                .Until("title", () => State(p) == "presentacion" && Screen == presentacion.StatePresentacion.Titulo));
+        }
     }
 }
