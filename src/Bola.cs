@@ -279,9 +279,8 @@ namespace PuzzXXI
                 }
             }
 
-            // Checked after the increment so (int)animacion stays in 0..13; 13 is still possible
-            // before the wrap and would be out of the 13-frame range in render.
-            if (animacion > 13)
+            // Checked after the increment so (int)animacion stays in 0..12, the 13 frames.
+            if (animacion >= 13)
             {
                 animacion = 0;
             }

@@ -1378,6 +1378,7 @@ namespace PuzzXXI
                         activeSmoke = false;
 
                         player1.Bloqueo = false;
+                        player2.Bloqueo = false;
                         //**************
 
                         complete.active = true;

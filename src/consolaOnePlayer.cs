@@ -364,8 +364,9 @@ namespace PuzzXXI
                                             // stores the ball on a later frame.
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
                                         {
+                                            plusScore = true;
                                             score1 += 250;
                                         }
                                     }
@@ -403,10 +404,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound,"bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
                                         {
                                             // Points for a ball with no free slot are ten times
                                             // its number, e.g. ball 7 gives 70.
+                                            plusScore = true;
                                             score1 += bolas.GetNumerBola * 10;
                                         }
 
@@ -507,8 +509,9 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound,"bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
                                         {
+                                            plusScore = true;
                                             score1 += 250;
                                         }
                                     }
@@ -539,8 +542,9 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound,"bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
                                         {
+                                            plusScore = true;
                                             score1 += bolas.GetNumerBola * 10;
                                         }
                                     }
@@ -631,8 +635,9 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound,"bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
                                         {
+                                            plusScore = true;
                                             score1 += 250;
                                         }
                                     }
@@ -661,8 +666,9 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound,"bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
                                         {
+                                            plusScore = true;
                                             score1 += bolas.GetNumerBola * 10;
                                         }
 
@@ -756,8 +762,9 @@ namespace PuzzXXI
                                             return;
 
                                         }
-                                        else
+                                        else if (!plusScore)
                                         {
+                                            plusScore = true;
                                             score1 += 250;
                                         }
                                     }
@@ -787,8 +794,9 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound,"bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
                                         {
+                                            plusScore = true;
                                             score1 += bolas.GetNumerBola * 10;
                                         }
                                     }
@@ -899,12 +907,13 @@ namespace PuzzXXI
 
 
 
-            // readyNextLevel makes this one-time. The time offsets are cleared once, and the
+            // readyNextLevel makes this one-time. Time offsets and stop are cleared once, and the
             // caller is expected to clear the flag when the next level starts.
             if (statePlayer1 == PlayerState.nextLevel && numerPortal == 0 && !readyNextLevel)
             {
                 oldTime = 0;
                 tiempoExtra = 0;
+                timeStop = false;
                 readyNextLevel = true;
             }
 
@@ -938,8 +947,8 @@ namespace PuzzXXI
             bolas.nivel = nivel;
 
             // The bomb timer gains 10 per second, so a blast fires about every 0.1 s. Each blast
-            // clears the slot at the already advanced zoneY, so the order is slots 1, 2, 3 and
-            // then 0. The bomb ends when zoneY wraps back to 0.
+            // clears the slot at zoneY before Bomba advances it, so the order is slots 0, 1, 2 and
+            // then 3. The bomb ends when zoneY wraps back to 0.
             if (Game1.player1.Bomba)
             {
                 timeBomba += 10 * (float)gameTime.ElapsedGameTime.TotalSeconds;
@@ -949,12 +958,11 @@ namespace PuzzXXI
                     Game1.player1.Vibracion = true;
                     timeBomba = 0;
 
+                    bolaPrizeList[zoneY].numer = -1;
                     Bomba(220);
 
                     if (zoneY == 0)
                         Game1.player1.Bomba = false;
-
-                    bolaPrizeList[zoneY].numer = -1;
                 }
             }
             else
@@ -1263,11 +1271,13 @@ namespace PuzzXXI
                                     bool salirok = false;
                                     do
                                     {
-                                        // In the bad pool, the loop repeats until the draw is 4,
-                                        // which becomes 14.
+                                        // The bad pool repeats until the draw is 0 to 2 (extra
+                                        // points) or 4, which becomes 14.
                                         if (bloOnega)
                                         {
                                             sio = Game1.Random.Next(0, 5);
+                                            if (sio < 3)
+                                                salirok = true;
                                             if (sio == 4)
                                             {
                                                 sio = 14;
@@ -1364,7 +1374,7 @@ namespace PuzzXXI
                                             int limiteTiempo;
 
                                             if (timeStop)
-                                                limiteTiempo = timeLive - oldTime + tiempoExtra;
+                                                limiteTiempo = oldTime + tiempoExtra;
                                             else
                                                 limiteTiempo = timeLive + tiempoExtra;
 
@@ -1426,7 +1436,7 @@ namespace PuzzXXI
                                     int limiteTiempox;
 
                                     if (timeStop)
-                                        limiteTiempox = timeLive - oldTime + tiempoExtra;
+                                        limiteTiempox = oldTime + tiempoExtra;
                                     else
                                         limiteTiempox = timeLive + tiempoExtra;
 

@@ -597,8 +597,11 @@ namespace PuzzXXI
                                                 // panel reports BolaPrize.
                                                 return;
                                             }
-                                            else
+                                            else if (!plusScore)
+                                            {
+                                                plusScore = true;
                                                 score1 += 250;
+                                            }
                                             
                                         }
                                         else
@@ -635,8 +638,11 @@ namespace PuzzXXI
                                                 playSound(bolaTragaSound, "bolaTragaPortal");
                                                 return;
                                             }
-                                            else
+                                            else if (!plusScore)
+                                            {
+                                                plusScore = true;
                                                 score1 += (bolas.GetNumerBola * 10);
+                                            }
                                         }
                                     }
                                     if (numerPrizePlayer == 2)
@@ -650,8 +656,11 @@ namespace PuzzXXI
                                                 bolaLuzPanel.Active = true;
                                                 playSound(bolaTragaSound, "bolaTragaPortal");
                                                 return;
-                                            }else
+                                            }else if (!plusScore)
+                                            {
+                                                plusScore = true;
                                                 score2 += 250;
+                                            }
                                             
                                         }
                                         else
@@ -677,8 +686,11 @@ namespace PuzzXXI
                                                 playSound(bolaTragaSound, "bolaTragaPortal");
                                                 return;
                                             }
-                                            else
+                                            else if (!plusScore)
+                                            {
+                                                plusScore = true;
                                                 score2 += (bolas.GetNumerBola * 10);
+                                            }
                                         }
                                     }
                                 }
@@ -784,8 +796,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score1 += 250;
+                                        }
                                        
                                     }
                                     else
@@ -812,8 +827,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else 
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score1 += (bolas.GetNumerBola * 10);
+                                        }
                                     }
                                 }
                                 if (numerPrizePlayer == 2)
@@ -828,8 +846,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score2 += 250;
+                                        }
                                         
                                     }
                                     else
@@ -856,8 +877,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score2 += (bolas.GetNumerBola * 10);
+                                        }
                                     }
                                 }
                             }
@@ -959,8 +983,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score1 += 250;
+                                        }
                                         
                                     }
                                     else
@@ -986,8 +1013,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score1 += (bolas.GetNumerBola * 10);
+                                        }
                                     }
                                 }
                                 if (numerPrizePlayer == 2)
@@ -1002,8 +1032,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score2 += 250;
+                                        }
                                        
                                     }
                                     else
@@ -1029,8 +1062,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score2 += (bolas.GetNumerBola * 10);
+                                        }
                                     }
                                 }
                             }
@@ -1131,8 +1167,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score1 += 250;
+                                        }
                                         
                                     }
                                     else
@@ -1158,8 +1197,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score1 += (bolas.GetNumerBola * 10);
+                                        }
                                     }
                                 }
                                 if (numerPrizePlayer == 2)
@@ -1174,8 +1216,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score2 += 250;
+                                        }
                                         
                                     }
                                     else
@@ -1201,8 +1246,11 @@ namespace PuzzXXI
                                             playSound(bolaTragaSound, "bolaTragaPortal");
                                             return;
                                         }
-                                        else
+                                        else if (!plusScore)
+                                        {
+                                            plusScore = true;
                                             score2 += (bolas.GetNumerBola * 10);
+                                        }
                                     }
                                 }
                             }
@@ -1357,6 +1405,8 @@ namespace PuzzXXI
                     tiempoExtra = 0;
                     oldTime2 = 0;
                     tiempoExtra2 = 0;
+                    timeStop = false;
+                    timeStop2 = false;
                     readyNextLevel = true;
                 }
 
@@ -1440,12 +1490,12 @@ namespace PuzzXXI
                         Game1.player2.Vibracion = true;
 
                         timeBomba = 0.0f;
+                        bolaPrizeList2[zoneX].numer = -1;
                         Bomba(720);
                         // zoneX has already been advanced by Bomba. Reaching 0 means all four
                         // columns have been hit.
                         if (zoneX == 0)
                             Game1.player2.Bomba = false;
-                        bolaPrizeList2[zoneX].numer = -1;
                     }
                 }
                 else
@@ -1462,10 +1512,10 @@ namespace PuzzXXI
                         Game1.player1.Vibracion = true;
 
                         timeBomba = 0.0f;
+                        bolaPrizeList[zoneX].numer = -1;
                         Bomba(80);
                         if (zoneX == 0)
                             Game1.player1.Bomba = false;
-                        bolaPrizeList[zoneX].numer = -1;
 
                     }
                 }
@@ -1700,8 +1750,8 @@ namespace PuzzXXI
                                     playSound(invertirSound, "sonidoInvertir");
                                     break;
                                 // A surprise ball rolls for a random effect. aFavor is true for
-                                // Next values 0–50 (51 of 100). A favourable roll draws from 0–12,
-                                // an unfavourable one from 4–12, so the point prizes (0–2) only
+                                // Next values 0–50 (51 of 100). A favourable roll draws from 0–14,
+                                // an unfavourable one from 4–14, so the point prizes (0–2) only
                                 // come with a favourable roll. Rolls of 3 and 5 are re-drawn. A
                                 // thief roll is accepted only when there is a ball to steal: the
                                 // rival's when favourable, otherwise another of player one's own.
@@ -1717,7 +1767,7 @@ namespace PuzzXXI
                                     int button;
                                     do
                                     {
-                                        button = aFavor ? Game1.Random.Next(0, 13) : Game1.Random.Next(4, 13);
+                                        button = aFavor ? Game1.Random.Next(0, 15) : Game1.Random.Next(4, 15);
                                         if (button != 5 && button != 3)
                                             finish = true;
                                         if (button == 10)
@@ -1919,7 +1969,7 @@ namespace PuzzXXI
                                                 tiempoExtra -= 75;
                                                 int restante;
                                                 if (timeStop)
-                                                    restante = (timeLive - oldTime + tiempoExtra);
+                                                    restante = (oldTime + tiempoExtra);
                                                 else
                                                     restante = (timeLive + tiempoExtra);
                                                 if (restante < 0)
@@ -1943,7 +1993,7 @@ namespace PuzzXXI
                                                 tiempoExtra2 -= 75;
                                                 int restante;
                                                 if (timeStop2)
-                                                    restante = (timeLive - oldTime2 + tiempoExtra2);
+                                                    restante = (oldTime2 + tiempoExtra2);
                                                 else
                                                     restante = (timeLive + tiempoExtra2);
                                                 if (restante < 0)
@@ -1965,7 +2015,7 @@ namespace PuzzXXI
                                                 tiempoExtra -= 75;
                                                 int restante;
                                                 if (timeStop)
-                                                    restante = (timeLive - oldTime + tiempoExtra);
+                                                    restante = (oldTime + tiempoExtra);
                                                 else
                                                     restante = (timeLive + tiempoExtra);
                                                 if (restante < 0)
@@ -2344,7 +2394,7 @@ namespace PuzzXXI
                                     int button;
                                     do
                                     {
-                                        button = aFavor ? Game1.Random.Next(0, 13) : Game1.Random.Next(4, 13);
+                                        button = aFavor ? Game1.Random.Next(0, 15) : Game1.Random.Next(4, 15);
                                         if (button != 5 && button != 3)
                                             finish = true;
                                         if (button == 10)
@@ -2525,7 +2575,7 @@ namespace PuzzXXI
                                                 tiempoExtra2 -= 75;
                                                 int restante;
                                                 if (timeStop2)
-                                                    restante = (timeLive - oldTime2 + tiempoExtra2);
+                                                    restante = (oldTime2 + tiempoExtra2);
                                                 else
                                                     restante = (timeLive + tiempoExtra2);
                                                 if (restante < 0)
@@ -2547,7 +2597,7 @@ namespace PuzzXXI
                                                 tiempoExtra -= 75;
                                                 int restante;
                                                 if (timeStop)
-                                                    restante = (timeLive - oldTime + tiempoExtra);
+                                                    restante = (oldTime + tiempoExtra);
                                                 else
                                                     restante = (timeLive + tiempoExtra);
                                                 if (restante < 0)
@@ -2569,7 +2619,7 @@ namespace PuzzXXI
                                                 tiempoExtra2 -= 75;
                                                 int restante;
                                                 if (timeStop2)
-                                                    restante = (timeLive - oldTime2 + tiempoExtra2);
+                                                    restante = (oldTime2 + tiempoExtra2);
                                                 else
                                                     restante = (timeLive + tiempoExtra2);
                                                 if (restante < 0)
@@ -2704,7 +2754,7 @@ namespace PuzzXXI
                                     // never goes above its top.
                                     if (timeStop2)
                                     {
-                                        int resultado2 = (timeLive - oldTime2 + tiempoExtra2);
+                                        int resultado2 = (oldTime2 + tiempoExtra2);
                                         if (resultado2 < 0)
                                         {
                                             tiempoExtra2 += 75;
