@@ -33,7 +33,7 @@ namespace PuzzXXI.Tests
             return Pads.Field<Titulo>(Pads.Field<presentacion>(p.Game1, "preseMenu"), "titulo");
         }
 
-        static string State(Pads p)
+        internal static string State(Pads p)
         {
             return Pads.Field<object>(p.Game1, "stateGame").ToString();
         }
@@ -42,7 +42,7 @@ namespace PuzzXXI.Tests
         /// Waits for the title's logo to land, presses Start and waits for the main menu to take
         /// input.
         /// </summary>
-        static Pads ToMainMenu(Pads p)
+        internal static Pads ToMainMenu(Pads p)
         {
             return p.Until("title", () => Screen == presentacion.StatePresentacion.Titulo && State(p) == "presentacion"
                     && Pads.Field<float>(Title(p), "velocidad") < 1 && Pads.Field<float>(Title(p), "y") >= 0)
@@ -53,7 +53,7 @@ namespace PuzzXXI.Tests
         /// <summary>
         /// From the main menu, a one-player game up to its first move.
         /// </summary>
-        static Pads ToOnePlayerGame(Pads p)
+        internal static Pads ToOnePlayerGame(Pads p)
         {
             return Open(ToMainMenu(p), 0)
                 .Until("level banner", () => State(p) == "TextoLevel")
@@ -64,7 +64,7 @@ namespace PuzzXXI.Tests
         /// <summary>
         /// From the main menu, the row opened with A.
         /// </summary>
-        static Pads Open(Pads p, int row)
+        internal static Pads Open(Pads p, int row)
         {
             for (int i = 0; i < row; i++)
                 p.Press(Pads.Down);
@@ -132,8 +132,7 @@ namespace PuzzXXI.Tests
                 .Press(Pads.B)
                 .Until("main menu", () => Screen == presentacion.StatePresentacion.Marco && Pads.Field<bool>(Menu(p), "seleccion"))
                 .Press(Pads.Down).Press(Pads.Down).Press(Pads.Down).Press(Pads.Down).Press(Pads.A)
-                .Until("credits", () => Screen == presentacion.StatePresentacion.credits)
-                .Wait(1)
+                .Shown(presentacion.StatePresentacion.credits, "credit")
                 .Press(Pads.B)
                 .Until("main menu after credits", () => Screen == presentacion.StatePresentacion.Marco));
         }
@@ -242,8 +241,8 @@ namespace PuzzXXI.Tests
                 .Until("pause menu", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "Marco"
                     && Pads.Field<bool>(Pads.Field<object>(p.Game1, "menuPause"), "seleccion"))
                 .Press(Pads.Down).Press(Pads.A)
-                .Until("controls", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "control")
-                .Wait(1)
+                .Until("controls", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "control"
+                    && Pads.Field<bool>(Pads.Field<object>(p.Game1, "control"), "seleccion"))
                 .Press(Pads.B)
                 .Until("pause menu again", () => Pads.Field<object>(p.Game1, "statePause").ToString() == "Marco"
                     && Pads.Field<bool>(Pads.Field<object>(p.Game1, "menuPause"), "seleccion"))
@@ -287,17 +286,23 @@ namespace PuzzXXI.Tests
         }
 
         /// <summary>
-        /// The ball in a console's slot, -1 for none.
+        /// A console's prize slots: 0 to 2 the normal ones, 3 the wild one.
         /// </summary>
-        static int Slot(Pads p, string console, string list, int slot)
+        internal static System.Array Slots(object console, string list = "bolaPrizeList")
         {
-            object ball = Pads.Field<System.Array>(Pads.Field<object>(p.Game1, console), list).GetValue(slot);
-            return Pads.Field<int>(ball, "numer");
+            return Pads.Field<System.Array>(console, list);
         }
 
-        static void SetSlot(Pads p, string console, string list, int slot, int numer)
+        /// <summary>
+        /// The ball in a slot, -1 for none.
+        /// </summary>
+        internal static int Ball(System.Array slots, int slot)
         {
-            System.Array slots = Pads.Field<System.Array>(Pads.Field<object>(p.Game1, console), list);
+            return Pads.Field<int>(slots.GetValue(slot), "numer");
+        }
+
+        internal static void Put(System.Array slots, int slot, int numer)
+        {
             object ball = slots.GetValue(slot);
             Pads.SetField(ball, "numer", numer);
             slots.SetValue(ball, slot);
@@ -364,13 +369,13 @@ namespace PuzzXXI.Tests
                     Pads.SetField(Pads.Field<object>(p.Game1, "consolaOne"), "pilaStop", true);
                     return One<int>(p, "numerPortal") != 0;
                 }, 30)
-                .Until("the ball in the portal scores or flies into a slot", () => One<int>(p, "score1") > 0 || Slot(p, "consolaOne", "bolaPrizeList", 0) == 5
-                    || Slot(p, "consolaOne", "bolaPrizeList", 1) == 5, 30)
+                .Until("the ball in the portal scores or flies into a slot", () => One<int>(p, "score1") > 0 || Ball(Slots(Pads.Field<object>(p.Game1, "consolaOne"), "bolaPrizeList"), 0) == 5
+                    || Ball(Slots(Pads.Field<object>(p.Game1, "consolaOne"), "bolaPrizeList"), 1) == 5, 30)
                 .Do(() =>
                 {
                     // The balls the level starts with, in case the portal's ball took a slot.
-                    SetSlot(p, "consolaOne", "bolaPrizeList", 0, 15);
-                    SetSlot(p, "consolaOne", "bolaPrizeList", 1, 11);
+                    Put(Slots(Pads.Field<object>(p.Game1, "consolaOne"), "bolaPrizeList"), 0, 15);
+                    Put(Slots(Pads.Field<object>(p.Game1, "consolaOne"), "bolaPrizeList"), 1, 11);
                 })
                 .Do(() => Game1.player1.Bloqueo = true)
                 .Press(Pads.RB).Press(Pads.A)
@@ -386,7 +391,7 @@ namespace PuzzXXI.Tests
         /// <summary>
         /// From the main menu, a two-player game that pad Two joins, up to its first move.
         /// </summary>
-        static Pads ToTwoPlayerGame(Pads p)
+        internal static Pads ToTwoPlayerGame(Pads p)
         {
             return Open(ToMainMenu(p), 1)
                 .Until("waiting for pad two", () => State(p) == "esperaJugadorDos")
@@ -404,12 +409,12 @@ namespace PuzzXXI.Tests
                     for (int y = 0; y < 3; y++)
                         for (int x = 0; x < 3; x++)
                             Assert.Equal(Game1.player1.puzz[x, y].num, Game1.player2.puzz[x, y].num);
-                    SetSlot(p, "consolaTwo", "bolaPrizeList", 0, 8);
-                    SetSlot(p, "consolaTwo", "bolaPrizeList", 1, 7);
-                    SetSlot(p, "consolaTwo", "bolaPrizeList", 2, 9);
-                    SetSlot(p, "consolaTwo", "bolaPrizeList2", 0, 4);
-                    SetSlot(p, "consolaTwo", "bolaPrizeList2", 1, 12);
-                    SetSlot(p, "consolaTwo", "bolaPrizeList2", 2, 6);
+                    Put(Slots(Pads.Field<object>(p.Game1, "consolaTwo"), "bolaPrizeList"), 0, 8);
+                    Put(Slots(Pads.Field<object>(p.Game1, "consolaTwo"), "bolaPrizeList"), 1, 7);
+                    Put(Slots(Pads.Field<object>(p.Game1, "consolaTwo"), "bolaPrizeList"), 2, 9);
+                    Put(Slots(Pads.Field<object>(p.Game1, "consolaTwo"), "bolaPrizeList2"), 0, 4);
+                    Put(Slots(Pads.Field<object>(p.Game1, "consolaTwo"), "bolaPrizeList2"), 1, 12);
+                    Put(Slots(Pads.Field<object>(p.Game1, "consolaTwo"), "bolaPrizeList2"), 2, 6);
                 })
                 .Press(Pads.A)
                 .Until("distortion on the rival", () => Game1.player2.ActiveEfecto && !Game1.player1.ActiveEfecto)
@@ -422,8 +427,8 @@ namespace PuzzXXI.Tests
                 .Press(Pads.RB2).Press(Pads.A2)
                 .Until("the rival's numbers hidden", () => !Game1.player1.ActiveNumeros && Game1.player2.ActiveNumeros)
                 .Press(Pads.RB2).Press(Pads.A2)
-                .Until("the bomb empties the rival's slots", () => Slot(p, "consolaTwo", "bolaPrizeList", 3) == -1
-                    && Slot(p, "consolaTwo", "bolaPrizeList2", 3) == 3));
+                .Until("the bomb empties the rival's slots", () => Ball(Slots(Pads.Field<object>(p.Game1, "consolaTwo"), "bolaPrizeList"), 3) == -1
+                    && Ball(Slots(Pads.Field<object>(p.Game1, "consolaTwo"), "bolaPrizeList2"), 3) == 3));
         }
 
         [Fact]
