@@ -121,6 +121,24 @@ namespace PuzzXXI.Tests
         }
 
         [Fact]
+        public static void PaidGameMenuHasNoBuyRowAndItsLastRowExits()
+        {
+            Microsoft.Xna.Framework.GamerServices.Guide.IsTrialMode = false;
+            try
+            {
+                Pads.Play(p => ToMainMenu(p)
+                    .Press(Pads.Up)
+                    .Do(() => Assert.Equal(5, Pads.Field<int>(Menu(p), "opcion")))
+                    .Press(Pads.A)
+                    .Until("quit question", () => Screen == presentacion.StatePresentacion.preguntar));
+            }
+            finally
+            {
+                Microsoft.Xna.Framework.GamerServices.Guide.IsTrialMode = true;
+            }
+        }
+
+        [Fact]
         public static void HelpTurnsPagesAndCreditsGoBack()
         {
             Pads.Play(p => Open(ToMainMenu(p), 3)
