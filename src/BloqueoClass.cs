@@ -84,13 +84,15 @@ namespace PuzzXXI
             if (animacion > oldAnimacion + 1)
             {
                 oldAnimacion = (int)animacion;
-                playSound(tiempoSound, "bloqueTiempo");
+                playSound(ref tiempoSound, "bloqueTiempo");
             }
 
-            // Wrapping at 6 keeps (int)animacion within the six sprites that render indexes.
+            // Wrapping at 6 keeps (int)animacion within the six sprites that render indexes, and
+            // oldAnimacion wraps with it so the next cycle ticks too.
             if (animacion >= 6)
             {
                 animacion = 0;
+                oldAnimacion = 0;
             }
         }
 
@@ -105,7 +107,7 @@ namespace PuzzXXI
                 else { bloqueo[(int)animacion].render(x+15, y+15, sizeOnePlayer[nivel]); }
         }
         #region sound
-        private void playSound(Cue sound, string name)
+        private void playSound(ref Cue sound, string name)
         {
             if (sound != null)
             {

@@ -298,6 +298,8 @@ namespace PuzzXXI
             music.SetVolume(musicValue);
             fxSound.SetVolume(fxSoundValue);
 
+            // A new game starts at level 0, and the consoles below take that level.
+            nivel = 0;
             //CAMBIO DE SISTEMA DE CONTROL INICIALIZACIÓN...
             if (!onePlayer)
             {
@@ -337,7 +339,6 @@ namespace PuzzXXI
             dosSin = false;
             tresSin = false;
             toSinNumero = false;
-            nivel = 0;
             sublevel = 0;
 
             preseMenu.Initialize(Content);
@@ -361,6 +362,9 @@ namespace PuzzXXI
 
         protected override void LoadContent()
         {
+            // Each new game runs Initialize, and so this, again: the last game's batch goes first.
+            if (spriteBatch != null)
+                spriteBatch.Dispose();
             spriteBatch = new SpriteBatch(GraphicsDevice);
             //font
             font = Content.Load<SpriteFont>("font");

@@ -209,8 +209,9 @@ namespace PuzzXXI
                 }
 
                 //Cambiamos el tamaño de la opcion seleccionada
-                if ((lastGamePadState.DPad.Down == ButtonState.Pressed && currentGamePadState.DPad.Down == ButtonState.Released)
-                    || (lastGamePadState.ThumbSticks.Left.Y > -0.8f && currentGamePadState.ThumbSticks.Left.Y < -0.8f))
+                // While the text slides out (fuera) the chosen row stays as it is.
+                if (!fuera && ((lastGamePadState.DPad.Down == ButtonState.Pressed && currentGamePadState.DPad.Down == ButtonState.Released)
+                    || (lastGamePadState.ThumbSticks.Left.Y > -0.8f && currentGamePadState.ThumbSticks.Left.Y < -0.8f)))
                 {
                     // Trial mode shows seven rows with Buy, so the index wraps at 6; otherwise it
                     // wraps at 5.
@@ -230,8 +231,8 @@ namespace PuzzXXI
                     }
                 }
                 
-                if ((lastGamePadState.DPad.Up == ButtonState.Pressed && currentGamePadState.DPad.Up == ButtonState.Released)
-                    || (lastGamePadState.ThumbSticks.Left.Y > 0.8f && currentGamePadState.ThumbSticks.Left.Y < 0.8f))
+                if (!fuera && ((lastGamePadState.DPad.Up == ButtonState.Pressed && currentGamePadState.DPad.Up == ButtonState.Released)
+                    || (lastGamePadState.ThumbSticks.Left.Y > 0.8f && currentGamePadState.ThumbSticks.Left.Y < 0.8f)))
                 {
                     if (Guide.IsTrialMode)
                     {

@@ -115,9 +115,10 @@ namespace PuzzXXI
             if (seleccion)
             {
                 // Moving down reacts when the d-pad is released, or when the stick first crosses
-                // below -0.8. Holding either one moves the selection only once.
-                if ((lastGamePadState.DPad.Down == ButtonState.Pressed && currentGamePadState.DPad.Down == ButtonState.Released)
-                || (lastGamePadState.ThumbSticks.Left.Y > -.8 && currentGamePadState.ThumbSticks.Left.Y < -.8f))
+                // below -0.8. Holding either one moves the selection only once. Neither moves it
+                // once the panel slides out (fuera).
+                if (!fuera && ((lastGamePadState.DPad.Down == ButtonState.Pressed && currentGamePadState.DPad.Down == ButtonState.Released)
+                || (lastGamePadState.ThumbSticks.Left.Y > -.8 && currentGamePadState.ThumbSticks.Left.Y < -.8f)))
                 {
                     escala[opcion] = 1;
                     // The index wraps within 0..2, matching the three entries of escala and the
@@ -134,7 +135,7 @@ namespace PuzzXXI
 
                 // Moving up reacts when the d-pad is released, or when the stick falls back from
                 // above 0.8 to below it.
-                if (lastGamePadState.DPad.Up == ButtonState.Pressed && currentGamePadState.DPad.Up == ButtonState.Released || (lastGamePadState.ThumbSticks.Left.Y > .8 && currentGamePadState.ThumbSticks.Left.Y < .8f))
+                if (!fuera && (lastGamePadState.DPad.Up == ButtonState.Pressed && currentGamePadState.DPad.Up == ButtonState.Released || (lastGamePadState.ThumbSticks.Left.Y > .8 && currentGamePadState.ThumbSticks.Left.Y < .8f)))
                 {
                     escala[opcion] = 1;
                     opcion--;

@@ -156,8 +156,8 @@ namespace PuzzXXI
             if (seleccion)
             {
                 // Moves down when the D-pad is released, or when the left stick crosses below -0.8
-                // between two frames.
-                if (lastGamePadState.DPad.Down == ButtonState.Pressed && currentGamePadState.DPad.Down == ButtonState.Released || lastGamePadState.ThumbSticks.Left.Y > -0.8f && currentGamePadState.ThumbSticks.Left.Y < -0.8f)
+                // between two frames; not once the text slides out (fuera).
+                if (!fuera && (lastGamePadState.DPad.Down == ButtonState.Pressed && currentGamePadState.DPad.Down == ButtonState.Released || lastGamePadState.ThumbSticks.Left.Y > -0.8f && currentGamePadState.ThumbSticks.Left.Y < -0.8f))
                 {
                     escala[opcion] = 1f;
                     opcion++;
@@ -167,7 +167,7 @@ namespace PuzzXXI
                     escala[opcion] = 1.5f;
                 }
 
-                if (lastGamePadState.DPad.Up == ButtonState.Pressed && currentGamePadState.DPad.Up == ButtonState.Released || lastGamePadState.ThumbSticks.Left.Y > 0.8f && currentGamePadState.ThumbSticks.Left.Y < 0.8f)
+                if (!fuera && (lastGamePadState.DPad.Up == ButtonState.Pressed && currentGamePadState.DPad.Up == ButtonState.Released || lastGamePadState.ThumbSticks.Left.Y > 0.8f && currentGamePadState.ThumbSticks.Left.Y < 0.8f))
                 {
                     escala[opcion] = 1f;
                     opcion--;
@@ -207,7 +207,7 @@ namespace PuzzXXI
                 {
                     if (Game1.controladorDOsEstado)
                     {
-                        if (lastGamePadState2.DPad.Down == ButtonState.Pressed && currentGamePadState2.DPad.Down == ButtonState.Released || lastGamePadState2.ThumbSticks.Left.Y > -0.8f && currentGamePadState2.ThumbSticks.Left.Y < -0.8f)
+                        if (!fuera && (lastGamePadState2.DPad.Down == ButtonState.Pressed && currentGamePadState2.DPad.Down == ButtonState.Released || lastGamePadState2.ThumbSticks.Left.Y > -0.8f && currentGamePadState2.ThumbSticks.Left.Y < -0.8f))
                         {
                             escala[opcion] = 1f;
                             opcion++;
@@ -217,7 +217,7 @@ namespace PuzzXXI
                             escala[opcion] = 1.5f;
                         }
 
-                        if (lastGamePadState2.DPad.Up == ButtonState.Pressed && currentGamePadState2.DPad.Up == ButtonState.Released || lastGamePadState2.ThumbSticks.Left.Y > 0.8f && currentGamePadState2.ThumbSticks.Left.Y < 0.8f)
+                        if (!fuera && (lastGamePadState2.DPad.Up == ButtonState.Pressed && currentGamePadState2.DPad.Up == ButtonState.Released || lastGamePadState2.ThumbSticks.Left.Y > 0.8f && currentGamePadState2.ThumbSticks.Left.Y < 0.8f))
                         {
                             escala[opcion] = 1f;
                             opcion--;

@@ -393,7 +393,10 @@ namespace PuzzXXI
 
                             Game1.controladorDOsEstado = false;
                         } 
-                        fuera = true;
+                        else
+                        {
+                            fuera = true;
+                        }
                     }
 
                     if (lastGamePadState2.Buttons.B == ButtonState.Pressed)

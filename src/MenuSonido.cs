@@ -116,7 +116,7 @@ namespace PuzzXXI
             textoMusic.correct_720i = false;
 
             // The effects label is the lower half of the shared strip, starting 140 pixels down.
-            textoFx = new Sprite(barraTexMusic, new Rectangle(0, 140, 560, 280));
+            textoFx = new Sprite(barraTexMusic, new Rectangle(0, 140, 560, 140));
             textoFx.correct_720i = false;
 
             marco = new Sprite(marcoTex);

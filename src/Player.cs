@@ -240,7 +240,7 @@ namespace PuzzXXI
                             puzz[puzzBlack.x, puzzBlack.y + movePuzz.y].oldPositionX = puzz[puzzBlack.x, puzzBlack.y + movePuzz.y].positionX;
                             puzz[puzzBlack.x, puzzBlack.y + movePuzz.y].oldPositionY = puzz[puzzBlack.x, puzzBlack.y + movePuzz.y].positionY;
 
-                            playSound(movimientoSound,"movimiento");
+                            playSound(ref movimientoSound,"movimiento");
                             // Only one direction is accepted per frame.
                             return;
                         }
@@ -265,7 +265,7 @@ namespace PuzzXXI
                             puzz[puzzBlack.x, puzzBlack.y + movePuzz.y].oldPositionX = puzz[puzzBlack.x, puzzBlack.y + movePuzz.y].positionX;
                             puzz[puzzBlack.x, puzzBlack.y + movePuzz.y].oldPositionY = puzz[puzzBlack.x, puzzBlack.y + movePuzz.y].positionY;
 
-                            playSound(movimientoSound,"movimiento");
+                            playSound(ref movimientoSound,"movimiento");
                             return;
                         }
                     }
@@ -292,7 +292,7 @@ namespace PuzzXXI
                             puzz[puzzBlack.x + movePuzz.x, puzzBlack.y].oldPositionX = puzz[puzzBlack.x + movePuzz.x, puzzBlack.y].positionX;
                             puzz[puzzBlack.x + movePuzz.x, puzzBlack.y].oldPositionY = puzz[puzzBlack.x + movePuzz.x, puzzBlack.y].positionY;
 
-                            playSound(movimientoSound, "movimiento");
+                            playSound(ref movimientoSound, "movimiento");
                             return;
                         }
                     }
@@ -317,7 +317,7 @@ namespace PuzzXXI
                             puzz[puzzBlack.x + movePuzz.x, puzzBlack.y].oldPositionX = puzz[puzzBlack.x + movePuzz.x, puzzBlack.y].positionX;
                             puzz[puzzBlack.x + movePuzz.x, puzzBlack.y].oldPositionY = puzz[puzzBlack.x + movePuzz.x, puzzBlack.y].positionY;
 
-                            playSound(movimientoSound, "movimiento");
+                            playSound(ref movimientoSound, "movimiento");
                         }
 
                     }
@@ -458,7 +458,7 @@ namespace PuzzXXI
         /// Sound must be set through SetSoundBank before the first move, because both branches call
         /// GetCue on it.
         /// </summary>
-        private void playSound(Cue sound, string name)
+        private void playSound(ref Cue sound, string name)
         {
             if (sound != null)
             {

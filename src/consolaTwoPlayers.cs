@@ -284,6 +284,8 @@ namespace PuzzXXI
         }
         int zoneX;
         float timeBomba=0.0f;
+        int zoneX2;
+        float timeBomba2 = 0.0f;
         float timeSorpresa=0.0f;
         float timeSorpresa2 = 0.0f;
 
@@ -1481,20 +1483,20 @@ namespace PuzzXXI
                 }
                 if (Game1.player2.Bomba)
                 {
-                    // timeBomba is scaled by 10 per second, so a hit happens roughly every tenth
-                    // of a second. Both players' bombs share this accumulator.
-                    timeBomba += 10.0f * (float)gameTime.ElapsedGameTime.TotalSeconds;
+                    // timeBomba2 is scaled by 10 per second, so a hit happens roughly every tenth
+                    // of a second. Player two's bomb keeps its own timer and column, zoneX2.
+                    timeBomba2 += 10.0f * (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-                    if (timeBomba > 1.0f)
+                    if (timeBomba2 > 1.0f)
                     {
                         Game1.player2.Vibracion = true;
 
-                        timeBomba = 0.0f;
-                        bolaPrizeList2[zoneX].numer = -1;
-                        Bomba(720);
-                        // zoneX has already been advanced by Bomba. Reaching 0 means all four
+                        timeBomba2 = 0.0f;
+                        bolaPrizeList2[zoneX2].numer = -1;
+                        Bomba(720, ref zoneX2);
+                        // zoneX2 has already been advanced by Bomba. Reaching 0 means all four
                         // columns have been hit.
-                        if (zoneX == 0)
+                        if (zoneX2 == 0)
                             Game1.player2.Bomba = false;
                     }
                 }
@@ -1513,7 +1515,7 @@ namespace PuzzXXI
 
                         timeBomba = 0.0f;
                         bolaPrizeList[zoneX].numer = -1;
-                        Bomba(80);
+                        Bomba(80, ref zoneX);
                         if (zoneX == 0)
                             Game1.player1.Bomba = false;
 
@@ -1557,17 +1559,17 @@ namespace PuzzXXI
 
         /// <summary>
         /// Sets the explosion centre for the next bomb hit and moves to the next of four slot
-        /// columns. For example, x = 720 with zoneX = 1 gives 720 + 120 + 40 = 880. zoneX cycles 0,
-        /// 1, 2, 3, 0, so a bomb runs for four hits before zoneX wraps to 0 and Update clears the
-        /// Bomba flag.
+        /// columns of that player's zone. For example, x = 720 with zone = 1 gives 720 + 120 + 40 =
+        /// 880. zone cycles 0, 1, 2, 3, 0, so a bomb runs for four hits before zone wraps to 0 and
+        /// Update clears the Bomba flag.
         /// </summary>
-        public void Bomba(int x)
+        public void Bomba(int x, ref int zone)
         {
-            numeroExplosion = x + (zoneX * 120) + 40;
-            zoneX++;
-            if (zoneX > 3)
+            numeroExplosion = x + (zone * 120) + 40;
+            zone++;
+            if (zone > 3)
             {
-                zoneX = 0;
+                zone = 0;
             }
         }
 

@@ -193,7 +193,13 @@ namespace PuzzXXI.Tests
                 .Shown(presentacion.StatePresentacion.opciones, "opciones")
                 .Press(Pads.A)
                 .Shown(presentacion.StatePresentacion.sonido, "sonido")
-                .Do(() => music = Pads.Field<presentacion>(p.Game1, "preseMenu").GetMusic)
+                .Do(() =>
+                {
+                    music = Pads.Field<presentacion>(p.Game1, "preseMenu").GetMusic;
+                    // The effects label is drawn as high as the music label above it.
+                    Assert.Equal(Pads.Field<Rectangle?>(Pads.Field<Sprite>(Menu(p, "sonido"), "textoMusic"), "source").Value.Height,
+                        Pads.Field<Rectangle?>(Pads.Field<Sprite>(Menu(p, "sonido"), "textoFx"), "source").Value.Height);
+                })
                 .Press(Pads.Left)
                 .Do(() => Assert.True(Pads.Field<presentacion>(p.Game1, "preseMenu").GetMusic < music))
                 .Press(Pads.B)
@@ -370,12 +376,18 @@ namespace PuzzXXI.Tests
         [Fact]
         public static void OnePlayerTimeOutEndsTheGame()
         {
-            Pads.Play(p => ToOnePlayerGame(p)
-                .Do(() => RunClock(p, 600))
+            Pads.Play(p => Open(ToMainMenu(ToOnePlayerGame(p)
+                .Do(() =>
+                {
+                    // As when the game ends past the first level.
+                    Pads.SetField(p.Game1, "nivel", 1);
+                    RunClock(p, 600);
+                })
                 .Until("time out", () => State(p) == "GameOver")
                 .Until("game over", () => Pads.Field<TimeOut>(p.Game1, "timeOut").fullComplete)
-                .Press(Pads.A)
-                .Until("title", () => State(p) == "presentacion" && Screen == presentacion.StatePresentacion.Titulo));
+                .Press(Pads.A)), 0)
+                .Until("a new game", () => State(p) == "TextoLevel")
+                .Do(() => Assert.Equal(0, One<int>(p, "nivel"))));
         }
 
         [Fact]

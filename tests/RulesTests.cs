@@ -278,13 +278,26 @@ namespace PuzzXXI.Tests
                 {
                     Array slots = Slots(Dos(p), jugador == 1 ? "bolaPrizeList" : "bolaPrizeList2");
                     Llenar(slots);
-                    Pads.SetField(Dos(p), "zoneX", 0);
-                    Pads.SetField(Dos(p), "timeBomba", 2f);
+                    Pads.SetField(Dos(p), jugador == 1 ? "zoneX" : "zoneX2", 0);
+                    Pads.SetField(Dos(p), jugador == 1 ? "timeBomba" : "timeBomba2", 2f);
                     (jugador == 1 ? Game1.player1 : Game1.player2).Bomba = true;
                     Dos(p).Update(p.Time);
                     (jugador == 1 ? Game1.player1 : Game1.player2).Bomba = false;
                     Assert.Equal(new[] { -1, 6, 6, 3 }, Numeros(slots));
                 }
+                // Both bombs at once, from the first column, each empty all four of their slots.
+                Pads.SetField(Dos(p), "zoneX", 0);
+                Pads.SetField(Dos(p), "zoneX2", 0);
+                Llenar(Slots(Dos(p)));
+                Llenar(Slots(Dos(p), "bolaPrizeList2"));
+                Game1.player1.Bomba = true;
+                Game1.player2.Bomba = true;
+            })
+            .Until("both bombs done", () => !Game1.player1.Bomba && !Game1.player2.Bomba)
+            .Do(() =>
+            {
+                Assert.Equal(new[] { -1, -1, -1, -1 }, Numeros(Slots(Dos(p))));
+                Assert.Equal(new[] { -1, -1, -1, -1 }, Numeros(Slots(Dos(p), "bolaPrizeList2")));
             }));
         }
 
