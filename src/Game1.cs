@@ -26,7 +26,7 @@ namespace PuzzXXI
         public static bool onePlayer = false;
         public static bool Español = true;
         public static bool controladorDOsEstado = false;
-        int[] nivelShips = { 3, 4, 5};
+        int[] ladoPuzz = { 3, 4, 5};
         int[] xPosExplo = { 140, 210, 360, 500 };
         int[] xPosExplo2 = { 780, 900, 1020, 1190 };
         int[] xPosExploOnePlayer ={260,380,500,620};
@@ -206,7 +206,7 @@ namespace PuzzXXI
 
         //Carga de recursos por Thread...
 
-        Loading CargaTheand;
+        Loading CargaThread;
 
         //Idioma...
         Idioma EligeIdioma;
@@ -259,7 +259,7 @@ namespace PuzzXXI
             Components.Add(smoke);
             Components.Add(smoke2);
             Components.Add(explosionBola);
-            CargaTheand = new Loading();
+            CargaThread = new Loading();
 
             EligeIdioma = new Idioma();
             
@@ -269,7 +269,7 @@ namespace PuzzXXI
         {
             EligeIdioma.inicialize(Content);
 
-            CargaTheand.device = GraphicsDevice;
+            CargaThread.device = GraphicsDevice;
             Sprite.device = graphics.GraphicsDevice;
             // Presence modes lets you choose the gamerscore or presence display. Look in the reference to see your other options. 
             foreach (SignedInGamer signedInGamer in Gamer.SignedInGamers)
@@ -369,7 +369,7 @@ namespace PuzzXXI
             //font
             font = Content.Load<SpriteFont>("font");
             //Carga del thread...
-            CargaTheand.load(Content);
+            CargaThread.load(Content);
 
           
             EligeIdioma.inicialize(Content);
@@ -417,8 +417,8 @@ namespace PuzzXXI
             preseMenu.Initialize(Content);
             menuPause.Initialize(Content);
 
-            CargaTheand.backgroundThreadExit.Set();
-            CargaTheand.backgroundThread.Join();
+            CargaThread.backgroundThreadExit.Set();
+            CargaThread.backgroundThread.Join();
         }
 
         /// <summary>
@@ -447,9 +447,9 @@ namespace PuzzXXI
             {
                 case StateGame.carga:
                     Draw(gameTime);
-                    CargaTheand.loadStartTime = gameTime;
-                    if (CargaTheand.backgroundThread!=null)
-                    CargaTheand.backgroundThread.Start();
+                    CargaThread.loadStartTime = gameTime;
+                    if (CargaThread.backgroundThread!=null)
+                    CargaThread.backgroundThread.Start();
                     CargaJuego();
                     break;
                 case StateGame.presentacion:
@@ -478,11 +478,11 @@ namespace PuzzXXI
                     if (presentacion.statePresentacion == presentacion.StatePresentacion.OnePlayer ||
                         presentacion.statePresentacion == presentacion.StatePresentacion.TwoPlayer)
                     {
-                        CargaTheand.loadStartTime = gameTime;
-                        if (CargaTheand.backgroundThread != null)
+                        CargaThread.loadStartTime = gameTime;
+                        if (CargaThread.backgroundThread != null)
                         {
-                            CargaTheand.newThread();
-                            CargaTheand.backgroundThread.Start();
+                            CargaThread.newThread();
+                            CargaThread.backgroundThread.Start();
                         }
 
                         if (musica.IsPlaying)
@@ -517,11 +517,11 @@ namespace PuzzXXI
                         foto = random.Next(0, 9);
                         spriteGoodPuzz = new Sprite(imageTex[foto + tamañoImagen], null);
                         //img,speed,vel max, especial, play, velocidad, 
-                        player1.Inicialize(mandoJugadorUno, nivelShips[nivel], nivelShips[nivel], imageTex[foto+tamañoImagen], Content,nivel);
+                        player1.Inicialize(mandoJugadorUno, ladoPuzz[nivel], ladoPuzz[nivel], imageTex[foto+tamañoImagen], Content,nivel);
                         player1.SetSoundBank = soundBank;
                         if (!onePlayer)
                         {
-                            player2.Inicialize(PlayerIndex.Two, nivelShips[nivel], nivelShips[nivel], imageTex[foto], Content, nivel);
+                            player2.Inicialize(PlayerIndex.Two, ladoPuzz[nivel], ladoPuzz[nivel], imageTex[foto], Content, nivel);
                             consolaTwo.SoundSet = soundBank;
                             consolaTwo.Inicialize(Content);
                             player2.SetSoundBank = soundBank;
@@ -572,8 +572,8 @@ namespace PuzzXXI
                             musicaGame = soundBank.GetCue("gameMusicPuzzXXI");             
                             musicaGame.Play();
                         }
-                        CargaTheand.backgroundThreadExit.Set();
-                        CargaTheand.backgroundThread.Join();
+                        CargaThread.backgroundThreadExit.Set();
+                        CargaThread.backgroundThread.Join();
                     }
 
                     break;
@@ -705,18 +705,18 @@ namespace PuzzXXI
                     esperaJugador.update(gameTime);
 
                     GamePadState stateMandoDos = GamePad.GetState(mandoJugadorUno);
-                    GamePadButtons buttonsGuideDos = stateMandoDos.Buttons;
+                    GamePadButtons buttonsMandoDos = stateMandoDos.Buttons;
 
-                    if (buttonsGuideDos.Start == ButtonState.Pressed)
+                    if (buttonsMandoDos.Start == ButtonState.Pressed)
                     {
                         //descongelamos la pila del juego...
                         oldTime += relojPausadoDos - timepause;
                         stateGame = StateGame.pause;
                     }
 
-                    if (esperaJugador.echo)
+                    if (esperaJugador.hecho)
                     {
-                        esperaJugador.echo = false;
+                        esperaJugador.hecho = false;
                         //descongelamos la pila del juego...
                         oldTime += relojPausadoDos - timepause;
 
@@ -866,11 +866,11 @@ namespace PuzzXXI
 
                     //CONTROLLER BACK....
                     GamePadState stateMandoMarco = GamePad.GetState(mandoJugadorUno);
-                    GamePadButtons buttonsGuide = stateMandoMarco.Buttons;
+                    GamePadButtons buttonsMando = stateMandoMarco.Buttons;
                     GamePadState stateMandoMarco2 = GamePad.GetState(mandoJugadorDos);
-                    GamePadButtons buttonsGuide2 = stateMandoMarco2.Buttons;
+                    GamePadButtons buttonsMando2 = stateMandoMarco2.Buttons;
 
-                    if (buttonsGuide.Start == ButtonState.Pressed || buttonsGuide2.Start == ButtonState.Pressed)//comprueba que esté visible la guida y que el complete no está activo...
+                    if (buttonsMando.Start == ButtonState.Pressed || buttonsMando2.Start == ButtonState.Pressed)//comprueba que esté visible la guida y que el complete no está activo...
                     {
                         if (!complete.active)
                         {
@@ -1490,11 +1490,11 @@ namespace PuzzXXI
         protected void NextLevel()
         {
             // There are three sublevels (0 to 2) per level, and levels go 0 to 2 as indexes into
-            // nivelShips, which holds board sizes 3, 4 and 5.
+            // ladoPuzz, which holds board sizes 3, 4 and 5.
             sublevel += 1;
             //puzzles sin números...
-            player1.QuitalNumerosLeve = false;
-            if (!onePlayer) player2.QuitalNumerosLeve = false;
+            player1.QuitaNumerosLevel = false;
+            if (!onePlayer) player2.QuitaNumerosLevel = false;
             //logica de los subniveles
             if (sublevel > 2)
             {
@@ -1514,28 +1514,28 @@ namespace PuzzXXI
             if (nivel > 2 && !unoSin)
             {
                 unoSin = true;
-                player1.QuitalNumerosLeve = true;
-                if (!onePlayer) player2.QuitalNumerosLeve = true;
+                player1.QuitaNumerosLevel = true;
+                if (!onePlayer) player2.QuitaNumerosLevel = true;
                 nivel = 0;
             }
             if (nivel > 2 && unoSin && !dosSin)
             {
                 dosSin = true;
-                player1.QuitalNumerosLeve = true;
-                if (!onePlayer) player2.QuitalNumerosLeve = true;
+                player1.QuitaNumerosLevel = true;
+                if (!onePlayer) player2.QuitaNumerosLevel = true;
                 nivel = 1;
             }
             if (nivel > 2 && unoSin && dosSin && !tresSin)
             {
                 tresSin = true;
-                player1.QuitalNumerosLeve = true;
-                if (!onePlayer) player2.QuitalNumerosLeve = true;
+                player1.QuitaNumerosLevel = true;
+                if (!onePlayer) player2.QuitaNumerosLevel = true;
                 nivel = 2;
             }
             if (toSinNumero)
             {
-                player1.QuitalNumerosLeve = true;
-                if (!onePlayer) player2.QuitalNumerosLeve = true;
+                player1.QuitaNumerosLevel = true;
+                if (!onePlayer) player2.QuitaNumerosLevel = true;
                 // The full cycle ends when level 2 is passed in toSinNumero mode. The flags are
                 // then reset and the clock runs 2 units faster per second (multiplicaTiempo 1, 3,
                 // 5 …).
@@ -1548,8 +1548,8 @@ namespace PuzzXXI
                     tresSin = false;
                     toSinNumero = false;
                     multiplicaTiempo += 2;
-                    player1.QuitalNumerosLeve = false;
-                    if (!onePlayer) player2.QuitalNumerosLeve = false;
+                    player1.QuitaNumerosLevel = false;
+                    if (!onePlayer) player2.QuitaNumerosLevel = false;
                 }
 
             }
@@ -1565,9 +1565,9 @@ namespace PuzzXXI
             // tamañoImagen chooses the bank of pictures: offset 0 for the large two-player images
             // and 9 for the small one-player images.
             spriteGoodPuzz = new Sprite(imageTex[foto + tamañoImagen], null);
-            player1.Inicialize(mandoJugadorUno, nivelShips[nivel], nivelShips[nivel], imageTex[foto + tamañoImagen], Content, nivel);
+            player1.Inicialize(mandoJugadorUno, ladoPuzz[nivel], ladoPuzz[nivel], imageTex[foto + tamañoImagen], Content, nivel);
             // Player two always takes the unoffset index. This matches the two-player offset of 0.
-            if (!onePlayer) player2.Inicialize(mandoJugadorDos, nivelShips[nivel], nivelShips[nivel], imageTex[foto], Content, nivel);
+            if (!onePlayer) player2.Inicialize(mandoJugadorDos, ladoPuzz[nivel], ladoPuzz[nivel], imageTex[foto], Content, nivel);
             stateGame = StateGame.TextoLevel;
             //estados 
             if (!onePlayer)
@@ -1628,9 +1628,9 @@ namespace PuzzXXI
             puzzGood = true;
             // puzzGood stays true only if every cell matched its index in sequence, including the
             // blank's cell.
-            for (int iy = 0; iy < nivelShips[nivel]; iy++)
+            for (int iy = 0; iy < ladoPuzz[nivel]; iy++)
             {
-                for (int ix = 0; ix < nivelShips[nivel]; ix++)
+                for (int ix = 0; ix < ladoPuzz[nivel]; ix++)
                 {
                     if (player1.puzz[ix, iy].num == numBuscar){
                         numBuscar++;
@@ -1638,7 +1638,7 @@ namespace PuzzXXI
                         // A row that is entirely in order awards its line bonus once, through
                         // pilaStop. The priceLine flag blocks a repeat. Rows 2 and 3 only exist on
                         // the larger boards, hence the level checks.
-                        if (numCorrectas == nivelShips[nivel])
+                        if (numCorrectas == ladoPuzz[nivel])
                         {
                             int CasePriceLine = iy;
                             switch(CasePriceLine){
@@ -1690,15 +1690,15 @@ namespace PuzzXXI
             int numBuscar = 1;
             int numCorrectas = 0;
             puzzGood2 = true;
-            for (int iy = 0; iy < nivelShips[nivel]; iy++)
+            for (int iy = 0; iy < ladoPuzz[nivel]; iy++)
             {
-                for (int ix = 0; ix < nivelShips[nivel]; ix++)
+                for (int ix = 0; ix < ladoPuzz[nivel]; ix++)
                 {
                     if (player2.puzz[ix, iy].num == numBuscar)
                     {
                         numBuscar++;
                         numCorrectas++;
-                        if (numCorrectas == nivelShips[nivel])
+                        if (numCorrectas == ladoPuzz[nivel])
                         {
                             int CasePriceLine = iy;
                             switch(CasePriceLine){
@@ -1788,7 +1788,7 @@ namespace PuzzXXI
                             spriteGoodPuzz.render(720, 80);
                         }
 
-                        introParant(gameTime);
+                        UpdateDistorsion(gameTime);
 
                         Sprite.DrawSprites(width, height, fx, player2.ActiveEfecto);
                         base.Draw(gameTime);
@@ -1817,7 +1817,7 @@ namespace PuzzXXI
                             player1.Bloqueo = false;
                         }
                         Sprite.DrawSprites(width, height, fx, player1.ActiveEfecto);
-                        introParant(gameTime);
+                        UpdateDistorsion(gameTime);
                         base.Draw(gameTime);
                         smoke.Visible = false;
                         explosionBola.Visible = true;
@@ -1974,8 +1974,8 @@ namespace PuzzXXI
 
         }
 
-        //Ownership FX Distorsión de parado a moviminto...
-        private void introParant(GameTime gameTime)
+        //FX Distorsión de parado a moviminto...
+        private void UpdateDistorsion(GameTime gameTime)
         {
             fx.Parameters["DisplacementTexture"].SetValue(refraTex);
             // The refraction texture's offset follows a unit circle at 0.2 radians per second, so

@@ -716,7 +716,7 @@ namespace PuzzXXI
         float timeEncendido;
         float velocidad = 500;
         bool renderStart = true;
-        public bool echo = false;
+        public bool hecho = false;
 
         public void Initialize(ContentManager content)
         {
@@ -761,12 +761,12 @@ namespace PuzzXXI
                 fuera = true;
             }
 
-            // echo stays set after a join; the prompt state resets for reuse.
+            // hecho stays set after a join; the prompt state resets for reuse.
             if (fuera)
             {
                 renderStart = true;
                 fuera = false;
-                echo = true;
+                hecho = true;
 
                 timeEncendido = 0;
 

@@ -17,7 +17,7 @@ namespace PuzzXXI
         private float[] escala = new float[2] { 1.1f, 1 };
 
         private Texture2D textoMenuSonidoTex;
-        private Texture2D barraTexMusic;         
+        private Texture2D textoMusicFxTex;         
         private Texture2D textoTexBack;
         private Texture2D marcoTex;
         private Texture2D barrasTex;
@@ -95,13 +95,13 @@ namespace PuzzXXI
             if (Game1.Español)
             {
                 textoMenuSonidoTex = content.Load<Texture2D>("graficos/tsoundses");
-                barraTexMusic = content.Load<Texture2D>("graficos/tsounds2es");
+                textoMusicFxTex = content.Load<Texture2D>("graficos/tsounds2es");
                 textoTexBack = content.Load<Texture2D>("graficos/tbackes");
             }
             else
             {
                 textoMenuSonidoTex = content.Load<Texture2D>("graficos/tsounds");
-                barraTexMusic = content.Load<Texture2D>("graficos/tsounds2");
+                textoMusicFxTex = content.Load<Texture2D>("graficos/tsounds2");
                 textoTexBack = content.Load<Texture2D>("graficos/tback");
             }
 
@@ -112,11 +112,11 @@ namespace PuzzXXI
             textoMenuSonido = new Sprite(textoMenuSonidoTex);
             textoMenuSonido.correct_720i = false;
 
-            textoMusic = new Sprite(barraTexMusic, new Rectangle(0, 0, 560, 140));
+            textoMusic = new Sprite(textoMusicFxTex, new Rectangle(0, 0, 560, 140));
             textoMusic.correct_720i = false;
 
             // The effects label is the lower half of the shared strip, starting 140 pixels down.
-            textoFx = new Sprite(barraTexMusic, new Rectangle(0, 140, 560, 140));
+            textoFx = new Sprite(textoMusicFxTex, new Rectangle(0, 140, 560, 140));
             textoFx.correct_720i = false;
 
             marco = new Sprite(marcoTex);

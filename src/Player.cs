@@ -48,10 +48,10 @@ namespace PuzzXXI
         int tamañoCuadrado;
         Cue movimientoSound;
 
-        public Player(int x, int y)
+        public Player(int width, int height)
         {
-            this.width = x;
-            this.height = y;
+            this.width = width;
+            this.height = height;
         }
 
         public bool SetEjes
@@ -66,7 +66,7 @@ namespace PuzzXXI
             set { bloqueo = value; }
         }
 
-        public bool QuitalNumerosLeve
+        public bool QuitaNumerosLevel
         {
             set { quitaNumerosLevel = value; }
         }

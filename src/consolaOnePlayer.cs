@@ -13,7 +13,7 @@ namespace PuzzXXI
     class consolaOnePlayer
     {
         Texture2D consolaTex;
-        Texture2D Glass2Player;
+        Texture2D glassTex;
         Texture2D barraTex;
         Texture2D nivelPilaTex;
         Texture2D flareJugadorTex;
@@ -161,14 +161,14 @@ namespace PuzzXXI
             consolaTex = content.Load<Texture2D>("Graficos/consola1jugador");
             barraTex = content.Load<Texture2D>("graficos/barratiempo");
             nivelPilaTex = content.Load<Texture2D>("graficos/energiaPila");
-            Glass2Player = content.Load<Texture2D>("graficos/cristal1jugador");
+            glassTex = content.Load<Texture2D>("graficos/cristal1jugador");
             flareJugadorTex = content.Load<Texture2D>("graficos/dobleFlareRojo");            
             glassPowerTex = content.Load<Texture2D>("graficos/cristalPila");
             glassScoreTex = content.Load<Texture2D>("graficos/cristalScore");
 
             consola = new Sprite(consolaTex, null);
             glassPower = new Sprite(glassPowerTex, null);
-            glass = new Sprite(Glass2Player, null);
+            glass = new Sprite(glassTex, null);
             glassScore = new Sprite(glassScoreTex, null);
             barra1 = new Sprite(barraTex, null);
             nivelPilaSprite = new Sprite(nivelPilaTex, null);
@@ -1266,7 +1266,7 @@ namespace PuzzXXI
                                         bloOnega = true;
 
 
-                                    int sio = 4;
+                                    int sorpresa = 4;
 
                                     bool salirok = false;
                                     do
@@ -1275,17 +1275,17 @@ namespace PuzzXXI
                                         // points) or 4, which becomes 14.
                                         if (bloOnega)
                                         {
-                                            sio = Game1.Random.Next(0, 5);
-                                            if (sio < 3)
+                                            sorpresa = Game1.Random.Next(0, 5);
+                                            if (sorpresa < 3)
                                                 salirok = true;
-                                            if (sio == 4)
+                                            if (sorpresa == 4)
                                             {
-                                                sio = 14;
+                                                sorpresa = 14;
                                                 salirok = true;
                                             }
-                                            if (sio == 6)
+                                            if (sorpresa == 6)
                                             {
-                                                sio = 11;
+                                                sorpresa = 11;
                                                 salirok = true;
                                             }
                                         }
@@ -1294,13 +1294,13 @@ namespace PuzzXXI
                                             // The good pool draws 4 to 13 and rejects 5, 10 and
                                             // 11. The possible results are 4, 6, 7, 8, 9, 12 and
                                             // 13.
-                                            sio = Game1.Random.Next(4, 14);
+                                            sorpresa = Game1.Random.Next(4, 14);
 
 
 
-                                            if(sio != 5 && sio != 10)
+                                            if(sorpresa != 5 && sorpresa != 10)
                                             {
-                                                if(sio != 11)
+                                                if(sorpresa != 11)
                                                     salirok = true;
 
                                             }
@@ -1310,7 +1310,7 @@ namespace PuzzXXI
 
                                     } while (!salirok);
 
-                                    switch (sio)
+                                    switch (sorpresa)
                                     {
                                         case 0:
                                             playSound(puntosExtrasSound, "sonidoPuntosExtras");
@@ -1423,7 +1423,7 @@ namespace PuzzXXI
                                     }
                                     // testbola keeps the last surprise result, which can be read
                                     // from outside.
-                                    testbola = sio;
+                                    testbola = sorpresa;
                                     break;
 
                                 // This is the same as case 11 inside the surprise switch. The two

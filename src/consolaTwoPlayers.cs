@@ -1766,13 +1766,13 @@ namespace PuzzXXI
                                     else
                                         aFavor = true;
                                     bool finish = false;
-                                    int button;
+                                    int sorpresa;
                                     do
                                     {
-                                        button = aFavor ? Game1.Random.Next(0, 15) : Game1.Random.Next(4, 15);
-                                        if (button != 5 && button != 3)
+                                        sorpresa = aFavor ? Game1.Random.Next(0, 15) : Game1.Random.Next(4, 15);
+                                        if (sorpresa != 5 && sorpresa != 3)
                                             finish = true;
-                                        if (button == 10)
+                                        if (sorpresa == 10)
                                         {
                                             int numeroAux = -1;
                                             for (int k = 0; k < 4; k++)
@@ -1792,7 +1792,7 @@ namespace PuzzXXI
                                         }
                                     } while (!finish);
 
-                                    switch (button)
+                                    switch (sorpresa)
                                     {
                                         case 0:
                                             playSound(puntosExtrasSound, "sonidoPuntosExtras");
@@ -2393,13 +2393,13 @@ namespace PuzzXXI
                                     else
                                         aFavor = true;
                                     bool finish = false;
-                                    int button;
+                                    int sorpresa;
                                     do
                                     {
-                                        button = aFavor ? Game1.Random.Next(0, 15) : Game1.Random.Next(4, 15);
-                                        if (button != 5 && button != 3)
+                                        sorpresa = aFavor ? Game1.Random.Next(0, 15) : Game1.Random.Next(4, 15);
+                                        if (sorpresa != 5 && sorpresa != 3)
                                             finish = true;
-                                        if (button == 10)
+                                        if (sorpresa == 10)
                                         {
                                             int numeroAux = -1;
                                             for (int k = 0; k < 4; k++)
@@ -2419,7 +2419,7 @@ namespace PuzzXXI
                                         }
                                     } while (!finish);
 
-                                    switch (button)
+                                    switch (sorpresa)
                                     {
                                         case 0:
                                             playSound(puntosExtrasSound, "sonidoPuntosExtras");
