@@ -580,12 +580,11 @@ namespace PuzzXXI
                 case StateGame.pause:
                     //Congela todas las pilas del juego...
                     //para despues reanudar el relog del timepo...
-                    TimeSpan relojNew=gameTime.TotalGameTime;
                     // Level time runs at 4 × multiplicaTiempo units per real second, measured from
                     // oldTime. With multiplicaTiempo 1 and 30 s since oldTime, the value is 120.
                     // The (int) cast truncates TotalSeconds before the multiply, so the clock only
                     // moves in whole-second steps of that size.
-                    int relojActual =(int)relojNew.TotalSeconds * (4 * multiplicaTiempo) - oldTime;
+                    int relojActual =(int)gameTime.TotalGameTime.TotalSeconds * (4 * multiplicaTiempo) - oldTime;
                     switch (statePause)
                     {
                         case StateMenuPause.Marco:
@@ -696,11 +695,10 @@ namespace PuzzXXI
                 case StateGame.esperaJugadorDos:
                     //Congela todas las pilas del juego...
                     //para despues reanudar el relog del timepo...
-                    TimeSpan relojNewPausaDos = gameTime.TotalGameTime;
                    // This is the same frozen-clock reading as in pause. Whichever way this state
                    // is left, the pause gap has to go into oldTime first so the level clock does
                    // not jump.
-                   int relojPausadoDos = (int)relojNewPausaDos.TotalSeconds * (4 * multiplicaTiempo) - oldTime;
+                   int relojPausadoDos = (int)gameTime.TotalGameTime.TotalSeconds * (4 * multiplicaTiempo) - oldTime;
 
                     esperaJugador.update(gameTime);
 
@@ -880,8 +878,7 @@ namespace PuzzXXI
                     }
 
 
-                    TimeSpan elapsed = gameTime.ElapsedGameTime;
-                    float timeElapsed = (float)elapsed.TotalSeconds;
+                    float timeElapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
                     if (activeSmoke)
                         UpdateSmoke(timeElapsed);
@@ -1443,12 +1440,11 @@ namespace PuzzXXI
                 {
                     activaParticulas = true;
                     ActiveExplosion = false;
-                    TimeSpan elapsed3 = gameTime.ElapsedGameTime;
-                    float timeElapsed3 = (float)elapsed3.TotalSeconds;
-                    // In two-player mode the console's explosion index is passed as the x
+                    float timeElapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
+                    // In two-player mode the console's numeroExplosion is passed as the x
                     // coordinate with the fixed yPosExplo. In one-player mode, below, x is fixed
-                    // at 180 and the index is used as y.
-                    UpdateExplosion(timeElapsed3, consolaTwo.numeroExplosion, yPosExplo);
+                    // at 180 and numeroExplosion is used as y.
+                    UpdateExplosion(timeElapsed, consolaTwo.numeroExplosion, yPosExplo);
                     // -1 marks the request as used up, and only values of 0 or more start an
                     // explosion.
                     consolaTwo.numeroExplosion = -1;
@@ -1460,11 +1456,10 @@ namespace PuzzXXI
                 {
                     activaParticulas = true;
                     ActiveExplosion = false;
-                    TimeSpan elapsed3 = gameTime.ElapsedGameTime;
-                    float timeElapsed3 = (float)elapsed3.TotalSeconds;
-                    // The index is passed as y here, because this layout stacks the explosions
+                    float timeElapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
+                    // numeroExplosion is passed as y here, because this layout stacks the explosions
                     // vertically.
-                    UpdateExplosion(timeElapsed3, 180, consolaOne.numeroExplosion);
+                    UpdateExplosion(timeElapsed, 180, consolaOne.numeroExplosion);
                     consolaOne.numeroExplosion = -1;
                 }
             }
@@ -1475,8 +1470,8 @@ namespace PuzzXXI
                 {
                     activaParticulas = true;
                     ActiveExplosion2 = false;
-                    float timeElapsed3_2 = (float)(gameTime.ElapsedGameTime.TotalSeconds);
-                    UpdateExplosion(timeElapsed3_2, consolaTwo.numeroExplosion2, yPosExplo);
+                    float timeElapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
+                    UpdateExplosion(timeElapsed, consolaTwo.numeroExplosion2, yPosExplo);
                     consolaTwo.numeroExplosion2 = -1;
 
                 }
@@ -1640,8 +1635,7 @@ namespace PuzzXXI
                         // the larger boards, hence the level checks.
                         if (numCorrectas == ladoPuzz[nivel])
                         {
-                            int CasePriceLine = iy;
-                            switch(CasePriceLine){
+                            switch(iy){
                                 case 0:
                                     if (!player1.priceLine1){
                                         if (!onePlayer) consolaTwo.pilaStop = true;
@@ -1700,8 +1694,7 @@ namespace PuzzXXI
                         numCorrectas++;
                         if (numCorrectas == ladoPuzz[nivel])
                         {
-                            int CasePriceLine = iy;
-                            switch(CasePriceLine){
+                            switch(iy){
                                 case 0:
                                     if (!player2.priceLine1){
                                         consolaTwo.pila2Stop = true;

@@ -231,10 +231,9 @@ namespace PuzzXXI
             // math in Update must stay in step.
             for (int p = 0; p < 3; p++)
             {
-                int z = 220+ p * 120;
                 bolaPrizeList[p].numer = -1;
                 bolaPrizeList[p].x =  140;
-                bolaPrizeList[p].y =  z;
+                bolaPrizeList[p].y =  220+ p * 120;
             }
 
 
@@ -1384,8 +1383,7 @@ namespace PuzzXXI
                                                 if (timeStop)
                                                 {
                                                     tiempoExtra += 75;
-                                                    int editarmal = -lookTime1;
-                                                    tiempoExtra += editarmal;
+                                                    tiempoExtra -= lookTime1;
                                                 }
                                                 else
                                                     tiempoExtra = -timeLive;
@@ -1406,14 +1404,14 @@ namespace PuzzXXI
                                         case 14:
                                             if (!timeStop)
                                             {
-                                                tiempoParado = tiempoParado = 75;
+                                                tiempoParado = 75;
                                                 timeStop = true;
                                                 oldTime = timeLive;
 
                                             }
                                             else
                                             {
-                                                tiempoParado += tiempoParado = 75;
+                                                tiempoParado += 75;
                                             }
 
                                             playSound(paraTiempoSound,"sonidoParaTiempo");
@@ -1445,8 +1443,7 @@ namespace PuzzXXI
                                         if (timeStop)
                                         {
                                             tiempoExtra += 75;
-                                            int editarmal = -lookTime1;
-                                            tiempoExtra += editarmal;
+                                            tiempoExtra -= lookTime1;
                                         }
                                         else
                                             tiempoExtra = -timeLive;
@@ -1456,14 +1453,14 @@ namespace PuzzXXI
                                 case 14:
                                     if (!timeStop)
                                     {
-                                        tiempoParado = tiempoParado = 75;
+                                        tiempoParado = 75;
                                         timeStop = true;
                                         oldTime = timeLive;
 
                                     }
                                     else
                                     {
-                                        tiempoParado += tiempoParado = 75;
+                                        tiempoParado += 75;
                                     }
 
                                     playSound(paraTiempoSound,"sonidoParaTiempo");
@@ -1639,7 +1636,7 @@ namespace PuzzXXI
         }
 
 
-        public Microsoft.Xna.Framework.Audio.SoundBank SoundSet  { set { Sound = value; } }
+        public SoundBank SoundSet  { set { Sound = value; } }
 
         private Cue bloqueoSound;
         private Cue bolaTragaSound;

@@ -448,7 +448,7 @@ namespace PuzzXXI
             bolaPrizeList2[2].numer = Game1.Random.Next(6, 14);
 
             
-            tiempo = TimeSpan.FromSeconds(.5f); ;
+            tiempo = TimeSpan.FromSeconds(.5f);
             isPortalActive = false;
             readyNextLevel = false;
             smoke = false;
@@ -1981,8 +1981,7 @@ namespace PuzzXXI
                                                         // While stopped, the 75 is undone and tiempoExtra is
                                                         // lowered by the current bar position instead.
                                                         tiempoExtra += 75;
-                                                        int argumento = -lookTime1;
-                                                        tiempoExtra += argumento;
+                                                        tiempoExtra -= lookTime1;
                                                     }
                                                     else
                                                     {
@@ -2003,8 +2002,7 @@ namespace PuzzXXI
                                                     if (timeStop2)
                                                     {
                                                         tiempoExtra2 += 75;
-                                                        int argumento = -lookTime2;
-                                                        tiempoExtra2 += argumento;
+                                                        tiempoExtra2 -= lookTime2;
                                                     }
                                                     else
                                                     {
@@ -2025,8 +2023,7 @@ namespace PuzzXXI
                                                     if (timeStop)
                                                     {
                                                         tiempoExtra += 75;
-                                                        int argumento = -lookTime1;
-                                                        tiempoExtra += argumento;
+                                                        tiempoExtra -= lookTime1;
                                                     }
                                                     else
                                                     {
@@ -2170,8 +2167,7 @@ namespace PuzzXXI
                                         if (timeStop)
                                         {
                                             tiempoExtra += 75;
-                                            int argumento = -lookTime1;
-                                            tiempoExtra += argumento;
+                                            tiempoExtra -= lookTime1;
                                         }
                                         else
                                         {
@@ -2201,7 +2197,7 @@ namespace PuzzXXI
                                 case 12:
                                     playSound(quitaNumerosSound, "quitaNumerosSound");
                                     QuitaNumeros2 = true;
-                                    break; ;
+                                    break;
                             }
 
 
@@ -2585,8 +2581,7 @@ namespace PuzzXXI
                                                     if (timeStop2)
                                                     {
                                                         tiempoExtra2 += 75;
-                                                        int argumento2 = -lookTime2;
-                                                        tiempoExtra2 += argumento2;
+                                                        tiempoExtra2 -= lookTime2;
                                                     }
                                                     else
                                                     {
@@ -2607,8 +2602,7 @@ namespace PuzzXXI
                                                     if (timeStop)
                                                     {
                                                         tiempoExtra += 75;
-                                                        int argumento2 = -lookTime1;
-                                                        tiempoExtra += argumento2;
+                                                        tiempoExtra -= lookTime1;
                                                     }
                                                     else
                                                     {
@@ -2629,8 +2623,7 @@ namespace PuzzXXI
                                                     if (timeStop2)
                                                     {
                                                         tiempoExtra2 += 75;
-                                                        int argumento2 = -lookTime2;
-                                                        tiempoExtra2 += argumento2;
+                                                        tiempoExtra2 -= lookTime2;
                                                     }
                                                     else
                                                     {
@@ -2756,18 +2749,15 @@ namespace PuzzXXI
                                     // never goes above its top.
                                     if (timeStop2)
                                     {
-                                        int resultado2 = (oldTime2 + tiempoExtra2);
-                                        if (resultado2 < 0)
+                                        if (oldTime2 + tiempoExtra2 < 0)
                                         {
                                             tiempoExtra2 += 75;
-                                            int argumento2 = -lookTime2;
-                                            tiempoExtra2 += argumento2;
+                                            tiempoExtra2 -= lookTime2;
                                         }
                                     }
                                     else
                                     {
-                                        int resultado2 = (timeLive + tiempoExtra2);
-                                        if (resultado2 < 0)
+                                        if (timeLive + tiempoExtra2 < 0)
                                         {
                                             tiempoExtra2 = -1 * timeLive;
                                         }
@@ -2794,7 +2784,7 @@ namespace PuzzXXI
                                 case 12:
                                     playSound(quitaNumerosSound, "quitaNumerosSound");
                                     QuitaNumeros = true;
-                                    break; ;
+                                    break;
                             }
 
 
@@ -2838,8 +2828,7 @@ namespace PuzzXXI
                     // tiempoParado 75, at timeLive 175 the position is 175 + extra − 75 = 100 +
                     // extra.
                     lookTime1 = oldTime + tiempoExtra;
-                    int ahora = timeLive;
-                    if (ahora >= oldTime + tiempoParado)
+                    if (timeLive >= oldTime + tiempoParado)
                     {
                         timeStop = false;
                         tiempoExtra -= tiempoParado;
@@ -2906,8 +2895,7 @@ namespace PuzzXXI
                 else
                 {
                     lookTime2 = oldTime2 + tiempoExtra2;
-                    int ahora = timeLive;
-                    if (ahora >= oldTime2 + tiempoParado2)
+                    if (timeLive >= oldTime2 + tiempoParado2)
                     {
                         timeStop2 = false;
                         tiempoExtra2 -= tiempoParado2;
