@@ -417,29 +417,29 @@ namespace PuzzXXI
              marco.update(gameTime);
              if (Marco.state == Marco.stateMarcoMenu.onePlayer)
              {
-                 statePresentacion = presentacion.StatePresentacion.OnePlayer;
+                 statePresentacion = StatePresentacion.OnePlayer;
              }
              if (Marco.state == Marco.stateMarcoMenu.twoPlayer)
              {
-                 statePresentacion = presentacion.StatePresentacion.TwoPlayer;
+                 statePresentacion = StatePresentacion.TwoPlayer;
              }
 
              if (Marco.state == Marco.stateMarcoMenu.configure)
              {
-                 statePresentacion = presentacion.StatePresentacion.opciones;
+                 statePresentacion = StatePresentacion.opciones;
              }
              if (Marco.state == Marco.stateMarcoMenu.ayuda)
              {
-                 statePresentacion = presentacion.StatePresentacion.ayuda;
+                 statePresentacion = StatePresentacion.ayuda;
              }
 
              if (Marco.state == Marco.stateMarcoMenu.credits)
              { 
-                 statePresentacion = presentacion.StatePresentacion.credits;
+                 statePresentacion = StatePresentacion.credits;
              }
              if (Marco.state == Marco.stateMarcoMenu.exit)
              {
-                 statePresentacion = presentacion.StatePresentacion.preguntar;
+                 statePresentacion = StatePresentacion.preguntar;
              }
              // Only acts when the Guide overlay is closed, because it cannot open another dialog
              // while one is up. Without a Live-enabled profile on controller one it shows an
@@ -484,7 +484,7 @@ namespace PuzzXXI
                      }
                      // Goes back to the menu straight away so the purchase branch runs once, not
                      // every frame.
-                     statePresentacion = presentacion.StatePresentacion.Marco;
+                     statePresentacion = StatePresentacion.Marco;
                      Marco.state = Marco.stateMarcoMenu.menu;
                  }
              }
@@ -498,11 +498,11 @@ namespace PuzzXXI
                  // Back flags are cleared by the parent; if left set, re-entering the sub-screen
                  // would leave it at once.
                  preguntaExit.back = false;
-                 statePresentacion = presentacion.StatePresentacion.Marco;
+                 statePresentacion = StatePresentacion.Marco;
              }
              if (preguntaExit.salir)
              {
-                 statePresentacion = presentacion.StatePresentacion.exit;
+                 statePresentacion = StatePresentacion.exit;
              }
              break;
 
@@ -511,7 +511,7 @@ namespace PuzzXXI
              if (sonido.back)
              {
                  sonido.back = false;
-                 statePresentacion = presentacion.StatePresentacion.opciones;
+                 statePresentacion = StatePresentacion.opciones;
              }
              break;
 
@@ -521,7 +521,7 @@ namespace PuzzXXI
              if (lenguaje.back)
              {
                  lenguaje.back = false;
-                 statePresentacion = presentacion.StatePresentacion.opciones;
+                 statePresentacion = StatePresentacion.opciones;
              }
 
              // Reloads textures for the newly chosen language. The language menu is not
@@ -553,7 +553,7 @@ namespace PuzzXXI
              if (opciones.back)
              {
                  opciones.back = false;
-                 statePresentacion = presentacion.StatePresentacion.Marco;
+                 statePresentacion = StatePresentacion.Marco;
              }
              break;
 
@@ -562,7 +562,7 @@ namespace PuzzXXI
              if (control.back)
              {
                  control.back = false;
-                 statePresentacion = presentacion.StatePresentacion.opciones;
+                 statePresentacion = StatePresentacion.opciones;
              }
              break;
 
@@ -571,7 +571,7 @@ namespace PuzzXXI
              if (ayuda.back)
              {
                  ayuda.back = false;
-                 statePresentacion = presentacion.StatePresentacion.Marco;
+                 statePresentacion = StatePresentacion.Marco;
              }
              break;
 
@@ -580,7 +580,7 @@ namespace PuzzXXI
              if (credit.back)
              {
                  credit.back = false;
-                 statePresentacion = presentacion.StatePresentacion.Marco;
+                 statePresentacion = StatePresentacion.Marco;
              }
              break;
 

@@ -52,9 +52,9 @@ namespace PuzzXXI
         bool atras;
 
         public enum stateOpcionesMenu { menu, sonido, control, lenguaje }
-        public static stateOpcionesMenu state = new stateOpcionesMenu();
+        public static stateOpcionesMenu state = stateOpcionesMenu.menu;
 
-        public void Initialize(Microsoft.Xna.Framework.Content.ContentManager content)
+        public void Initialize(ContentManager content)
         {
             if (Game1.Español)
             {
@@ -197,7 +197,6 @@ namespace PuzzXXI
                         escala[1] = 1;
                         escala[2] = 1;
                         opcion = 0;
-                        x = 0;
                         seleccion = false;
                         velocidad = 2500;
                         back = false;

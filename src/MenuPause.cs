@@ -57,7 +57,7 @@ namespace PuzzXXI
         private bool fuera = false;
 
 
-        public MenuPause.statePauseMenu SetState 
+        public statePauseMenu SetState 
         {
             set { state =  value;}
         }

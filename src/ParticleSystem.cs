@@ -157,9 +157,9 @@ namespace PuzzXXI
             // Setup the origin for the particle. All particles use the same origin
             // for the sake of simplicity--this origin is at the visual center of
             // texture.
-            origin.X = (float)(texture.Width / 2);
+            origin.X = texture.Width / 2;
             // Integer division: a 33-pixel-wide texture gives an origin x of 16.
-            origin.Y = (float)(texture.Height / 2);
+            origin.Y = texture.Height / 2;
 
             base.LoadContent();
         }
@@ -329,7 +329,7 @@ namespace PuzzXXI
         /// <summary>
         /// Set before AddParticles. It multiplies both the particle count and the scale range.
         /// </summary>
-        public Int32 MulParticle
+        public int MulParticle
         {
             set { mulParticle = value; }
         }

@@ -15,7 +15,7 @@ namespace PuzzXXI
         Sprite[] portal;
         Texture2D[] portalTexture;
         
-        float animacion = 00f;
+        float animacion = 0f;
         float speed = 24f;
 
         bool up = true;

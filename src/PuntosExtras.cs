@@ -58,7 +58,7 @@ namespace PuzzXXI
            }
            // The label rises 55 pixels per second of game time. At that rate, the 150-pixel climb
            // takes about 2.7 seconds.
-           this.yFinal -= (55f) * ((float)gameTime.ElapsedGameTime.TotalSeconds); 
+           this.yFinal -= 55f * (float)gameTime.ElapsedGameTime.TotalSeconds; 
            // Once the label is more than 150 pixels above its start, all state is reset and the
            // label deactivates.
            if (this.yFinal < this.yIni - 150)

@@ -23,10 +23,10 @@ namespace PuzzXXI
 
             // Zero acceleration range: particles keep their initial speed for their whole
             // lifetime.
-            minAcceleration = 00.0f;
+            minAcceleration = 0.0f;
             maxAcceleration = 0.0f;
 
-            minLifetime = 00.5f;
+            minLifetime = 0.5f;
             maxLifetime = 2.5f;
 
             minScale = 0.5f;
@@ -43,7 +43,7 @@ namespace PuzzXXI
             spriteBlendMode = BlendState.NonPremultiplied;
 
             // Fixed draw order so the smoke layers consistently against other drawable components.
-            DrawOrder = 100;
+            DrawOrder = AlphaBlendDrawOrder;
         }
     }
 }

@@ -23,10 +23,10 @@ namespace PuzzXXI
             maxInitialSpeed = 60;
 
             // Zero acceleration range: particles drift at their initial speed until they expire.
-            minAcceleration = 00.0f;
+            minAcceleration = 0.0f;
             maxAcceleration = 0.0f;
 
-            minLifetime = 00.5f;
+            minLifetime = 0.5f;
             maxLifetime = 2.5f;
 
             minScale = 0.5f;
@@ -43,7 +43,7 @@ namespace PuzzXXI
             spriteBlendMode = BlendState.NonPremultiplied;
 
             // Same draw order as the player-one smoke so both effects layer identically.
-            DrawOrder = 100;
+            DrawOrder = AlphaBlendDrawOrder;
         }
     }
 }
