@@ -380,7 +380,7 @@ namespace PuzzXXI
         {
             //Carga imagenes de los puzzles...
             imageTex = new Texture2D[18];
-            //PEQUEÑO ONE PLAYER!
+            //PEQUEÑO TWO PLAYERS!
             imageTex[0] = Content.Load<Texture2D>("DibujoPequeno/pic01480");
             imageTex[1] = Content.Load<Texture2D>("DibujoPequeno/pic02480");
             imageTex[2] = Content.Load<Texture2D>("DibujoPequeno/pic03480");
@@ -390,7 +390,7 @@ namespace PuzzXXI
             imageTex[6] = Content.Load<Texture2D>("DibujoPequeno/pic07480");
             imageTex[7] = Content.Load<Texture2D>("DibujoPequeno/pic08480");
             imageTex[8] = Content.Load<Texture2D>("DibujoPequeno/pic09480");
-            //TWO PLAYERS...
+            //ONE PLAYER...
             imageTex[9] = Content.Load<Texture2D>("DibujoGrande/pic01");
             imageTex[10] = Content.Load<Texture2D>("DibujoGrande/pic02");
             imageTex[11] = Content.Load<Texture2D>("DibujoGrande/pic03");
@@ -1532,7 +1532,7 @@ namespace PuzzXXI
                 player1.QuitaNumerosLevel = true;
                 if (!onePlayer) player2.QuitaNumerosLevel = true;
                 // The full cycle ends when level 2 is passed in toSinNumero mode. The flags are
-                // then reset and the clock runs 2 units faster per second (multiplicaTiempo 1, 3,
+                // then reset and the clock runs 8 units faster per second (multiplicaTiempo 1, 3,
                 // 5 …).
                 if (nivel > 2)
                 {
@@ -1557,8 +1557,8 @@ namespace PuzzXXI
                 foto = random.Next(0, 9);
             }
             while (oldfoto == foto);
-            // tamañoImagen chooses the bank of pictures: offset 0 for the large two-player images
-            // and 9 for the small one-player images.
+            // tamañoImagen chooses the bank of pictures: offset 0 for the small two-player images
+            // and 9 for the large one-player images.
             spriteGoodPuzz = new Sprite(imageTex[foto + tamañoImagen], null);
             player1.Inicialize(mandoJugadorUno, ladoPuzz[nivel], ladoPuzz[nivel], imageTex[foto + tamañoImagen], Content, nivel);
             // Player two always takes the unoffset index. This matches the two-player offset of 0.

@@ -99,7 +99,7 @@ namespace PuzzXXI
                 }
                 // The speed drops by 150 on every update once x passes 200, not per second, so it
                 // soon turns negative and the panel swings back left. At 60 updates per second,
-                // the approx. 16 updates from 2500 bring it below 1.
+                // the 17 updates from 2500 bring it below 1.
                 x += velocidad * (float)gameTime.ElapsedGameTime.TotalSeconds;
 
                 // The panel comes to rest at 460 only after the speed has turned negative and x

@@ -1257,7 +1257,7 @@ namespace PuzzXXI
 
                                     bool bloOnega = false;
 
-                                    // The chance of the good pool is (161 + nivel) / 200. At level
+                                    // The chance of the bad pool is (161 + nivel) / 200. At level
                                     // 0 that is 80.5%, and each level adds 0.5%.
                                     if (Game1.Random.Next(0, 200) < 161 + nivel)
                                         bloOnega = false;
@@ -1270,7 +1270,7 @@ namespace PuzzXXI
                                     bool salirok = false;
                                     do
                                     {
-                                        // The bad pool repeats until the draw is 0 to 2 (extra
+                                        // The good pool repeats until the draw is 0 to 2 (extra
                                         // points) or 4, which becomes 14.
                                         if (bloOnega)
                                         {
@@ -1290,7 +1290,7 @@ namespace PuzzXXI
                                         }
                                         else
                                         {
-                                            // The good pool draws 4 to 13 and rejects 5, 10 and
+                                            // The bad pool draws 4 to 13 and rejects 5, 10 and
                                             // 11. The possible results are 4, 6, 7, 8, 9, 12 and
                                             // 13.
                                             sorpresa = Game1.Random.Next(4, 14);

@@ -1,7 +1,7 @@
 // Stand-in for the Xbox 360 controller on machines that have none: where no real controller is
 // connected, pads One and Two read the keyboard, one key set each, and are connected; pads Three
 // and Four stay MonoGame's. Inside the game's namespace this class is found before MonoGame's
-// GamePad, so no game line changes for it.
+// GamePad, so the game's GamePad.GetState calls reach it.
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 
