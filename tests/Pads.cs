@@ -86,7 +86,7 @@ namespace PuzzXXI.Tests
                 script(pads);
                 game.Run();
                 Assert.True(pads.Failure == null, pads.Failure);
- Assert.True(pads.steps.Count == (pads.endsItself ? 1 : 0), "the game ended before step " + (pads.names.Count > 0 ? pads.names.Peek() : ""));
+                Assert.True(pads.steps.Count == (pads.endsItself ? 1 : 0), "the game ended before step " + (pads.names.Count > 0 ? pads.names.Peek() : ""));
             }
         }
 
